@@ -1,0 +1,52 @@
+using UnityEngine;
+
+/// <summary>
+/// Drops the object in from y 7 to its placed position, then pulses it forever.
+/// </summary>
+public class DropDownThenAnnimate : MonoBehaviour
+{
+	private  Vector3 StartPosition;
+
+	private void Start()
+	{
+		this.StartPosition = base.gameObject.transform.position;
+		// Z is forced to 0 here even if the placed position had another depth.
+		base.gameObject.transform.position = new Vector3(this.StartPosition.x, 7f, 0f);
+		iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
+		{
+			"x",
+			this.StartPosition.x,
+			"y",
+			this.StartPosition.y,
+			"time",
+			1f,
+			"easetype",
+			iTween.EaseType.linear,
+			"oncompletetarget",
+			base.gameObject,
+			"oncomplete",
+			"ScalingObject"
+		}));
+	}
+
+	public void ScalingObject()
+	{
+		iTween.ScaleTo(base.gameObject, iTween.Hash(new object[]
+		{
+			"x",
+			0.9f,
+			"y",
+			0.9f,
+			"time",
+			0.4f,
+			"easetype",
+			iTween.EaseType.linear,
+			"looptype",
+			iTween.LoopType.pingPong
+		}));
+	}
+
+	private void Update()
+	{
+	}
+}
