@@ -1,0 +1,131 @@
+// The host's part of building scenes, standing in for Unity's scene files, which cannot be had here:
+// the build list, and each scene built on load from a camera, the kept music and the scene's
+// controller, whose empty fields get blank placeholders.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+public static class Scenes
+{
+	public static readonly string[] BuildList =
+	{
+		"PrivacyPolicy", "mainScene", "StageSelection", "MainMenu", "LevelSelection", "NurseMakeOver", "BackBoneXray",
+		"BackTreatMent", "BackBoneSurgery", "ChestTreatment", "ChestSurgery", "ChestBoneScene", "StitchingScene",
+		"checkUpScene", "SkinCuttingScene", "RibsCuttingScene", "HeartReplaceScene", "RibsJoiningScene",
+		"skinJoiningScene", "SmilyFace", "Cleaning", "StuntScene", "CheckUpBone", "BoneCureScene", "LastScene"
+	};
+
+	/// <summary>Controllers whose names differ from their scenes'; the others match ignoring case.</summary>
+	static readonly Dictionary<string, string> Controllers = new Dictionary<string, string>
+	{
+		["PrivacyPolicy"] = "PrivacyPolicyScript", ["SmilyFace"] = "SmilyScene", ["Cleaning"] = "HeartCleaning", ["CheckUpBone"] = "BoneCheckUpScene"
+	};
+
+	/// <summary>How many placeholders fill a GameObject[] field: enough for the thirteen stages.</summary>
+	const int ArrayLength = 13;
+
+	static readonly HashSet<GameObject> placeholders = new HashSet<GameObject>();
+
+	public static MonoBehaviour Controller { get; private set; }
+
+	public static tk2dCamera Camera2D { get; private set; }
+
+	public static void Install()
+	{
+		EngineHost.Scenes = BuildList;
+		EngineHost.BuildScene = Build;
+		EngineHost.MissingComponent = Hold;
+		EngineHost.MissingChild = Child;
+	}
+
+	public static Type Script(string name) =>
+		typeof(GameManager).Assembly.GetTypes().FirstOrDefault(t => string.Equals(t.Name, name, StringComparison.OrdinalIgnoreCase) && typeof(MonoBehaviour).IsAssignableFrom(t));
+
+	static void Build(int index)
+	{
+		var camera = new GameObject("Main Camera");
+		camera.AddComponent<Camera>();
+		Camera2D = camera.AddComponent<tk2dCamera>();
+		var zoom = (ZoomCamera)EngineHost.AddComponent(camera, typeof(ZoomCamera), false);
+		zoom.Zooming = Zoom.zoomIn;
+		zoom.maxZoom = 1.5f;
+		if (GameObject.Find("Music") == null) Music();
+		string scene = BuildList[index];
+		var controller = new GameObject(scene);
+		controller.SetActive(false);
+		Controller = (MonoBehaviour)EngineHost.AddComponent(controller, Script(Controllers.TryGetValue(scene, out var name) ? name : scene), true);
+		Fill(Controller);
+		controller.SetActive(true);
+	}
+
+	/// <summary>The music object kept across loads, with its SoundEffects child.</summary>
+	static void Music()
+	{
+		var music = new GameObject("Music");
+		music.SetActive(false);
+		music.AddComponent<AudioSource>().clip = AudioClip.Create("Music");
+		music.AddComponent<MusicControllar>();
+		music.AddComponent<DontDestoryObject>();
+		var effects = new GameObject("SoundEffects");
+		effects.transform.parent = music.transform;
+		effects.AddComponent<AudioSource>().playOnAwake = false;
+		Fill(effects.AddComponent<SoundEffectHelper>());
+		music.SetActive(true);
+	}
+
+	/// <summary>A new active placeholder holding the script, its empty fields filled.</summary>
+	public static Component Add(string script, float x, float y)
+	{
+		var type = Script(script) ?? throw new ArgumentException("no script named " + script);
+		var tool = new GameObject(type.Name);
+		placeholders.Add(tool);
+		tool.transform.position = new Vector3(x, y);
+		tool.SetActive(false);
+		var component = EngineHost.AddComponent(tool, type, true);
+		Fill(component);
+		tool.SetActive(true);
+		return component;
+	}
+
+	static GameObject Placeholder(string name)
+	{
+		var placeholder = new GameObject(name);
+		placeholder.SetActive(false);
+		placeholders.Add(placeholder);
+		return placeholder;
+	}
+
+	static void Fill(Component component)
+	{
+		foreach (var field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			object value = field.GetValue(component);
+			if (field.FieldType == typeof(GameObject) && value == null) field.SetValue(component, Placeholder(field.Name));
+			else if (field.FieldType == typeof(GameObject[]) && (value == null || ((GameObject[])value).Length == 0))
+				field.SetValue(component, Enumerable.Range(0, ArrayLength).Select(i => Placeholder(field.Name + "[" + i + "]")).ToArray());
+			else if (field.FieldType == typeof(AudioClip) && value == null) field.SetValue(component, AudioClip.Create(field.Name));
+			else if (field.FieldType == typeof(tk2dCamera) && value == null) field.SetValue(component, Camera2D);
+			else if (field.FieldType.IsInstanceOfType(Controller) && value == null) field.SetValue(component, Controller);
+		}
+	}
+
+	/// <summary>A placeholder holds whatever component is asked of it; game behaviours come disabled.</summary>
+	static Component Hold(GameObject gameObject, Type type)
+	{
+		if (!placeholders.Contains(gameObject)) return null;
+		bool behaviour = typeof(MonoBehaviour).IsAssignableFrom(type);
+		var component = EngineHost.AddComponent(gameObject, type, !behaviour);
+		if (behaviour) Fill(component);
+		return component;
+	}
+
+	/// <summary>A placeholder holds whatever child index is asked of it.</summary>
+	static Transform Child(Transform parent, int index)
+	{
+		if (!placeholders.Contains(parent.gameObject)) return null;
+		while (parent.childCount <= index) Placeholder(parent.childCount.ToString()).transform.parent = parent;
+		return parent.GetChild(index);
+	}
+}

@@ -1,0 +1,93 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// A fresh world for each test: the stand-in emptied, the game's singletons cleared, and helpers
+/// that wire objects as a scene file would. A test fails if a script threw while the host ran it.
+/// </summary>
+public abstract class World : IDisposable
+{
+	protected World()
+	{
+		EngineHost.Reset();
+		EngineHost.MissingComponent = null;
+		EngineHost.MissingChild = null;
+		EngineHost.BuildScene = null;
+		EngineHost.Scenes = Scenes.BuildList;
+		foreach (var field in typeof(GameManager).Assembly.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			.Where(f => f.FieldType == f.DeclaringType && !f.IsInitOnly && !f.IsLiteral))
+		{
+			field.SetValue(null, null);
+		}
+		var camera = new GameObject("Main Camera");
+		camera.AddComponent<Camera>();
+	}
+
+	public void Dispose() => Assert.DoesNotContain(EngineHost.Log, line => line.Contains("Exception"));
+
+	protected static GameManager Game => GameManager.Instance;
+
+	/// <summary>An object at x, y with the given children, shown or hidden.</summary>
+	protected static GameObject Obj(string name, float x = 0f, float y = 0f, bool active = true, params GameObject[] children)
+	{
+		var g = new GameObject(name);
+		g.transform.position = new Vector3(x, y);
+		foreach (var c in children) c.transform.parent = g.transform;
+		g.SetActive(active);
+		return g;
+	}
+
+	/// <summary>An object holding the components, all enabled.</summary>
+	protected static GameObject With(string name, params Type[] components)
+	{
+		var g = Obj(name);
+		foreach (var t in components) EngineHost.AddComponent(g, t, true);
+		return g;
+	}
+
+	/// <summary>A script added to a hidden object, its fields set, then the object shown, as a scene loads it.</summary>
+	protected static T Load<T>(GameObject g, Action<T> wire) where T : MonoBehaviour
+	{
+		bool active = g.activeSelf;
+		g.SetActive(false);
+		var script = (T)EngineHost.AddComponent(g, typeof(T), true);
+		wire(script);
+		g.SetActive(active);
+		return script;
+	}
+
+	/// <summary>The kept music with its sound effects, as the first scene has it.</summary>
+	protected static SoundEffectHelper Music()
+	{
+		var effects = With("SoundEffects", typeof(AudioSource));
+		var helper = Load<SoundEffectHelper>(effects, h =>
+		{
+			h.ToolSound = AudioClip.Create("ToolSound");
+			h.StageCompletion = AudioClip.Create("StageCompletion");
+			h.ToolPickSound = AudioClip.Create("ToolPickSound");
+			h.ScrewSound = AudioClip.Create("ScrewSound");
+			h.TraySound = AudioClip.Create("TraySound");
+			h.XrayAnimSound = AudioClip.Create("XrayAnimSound");
+		});
+		var music = With("Music", typeof(AudioSource), typeof(MusicControllar), typeof(DontDestoryObject));
+		effects.transform.parent = music.transform;
+		return helper;
+	}
+
+	/// <summary>Loads a scene of the build list through the example's scene building.</summary>
+	protected static T Scene<T>(string name) where T : MonoBehaviour
+	{
+		Scenes.Install();
+		Application.LoadLevel(name);
+		EngineHost.Step();
+		EngineHost.Step();
+		return (T)Scenes.Controller;
+	}
+
+	protected static bool Logged(string text) => EngineHost.Log.Any(line => line.Contains(text));
+}
