@@ -110,7 +110,7 @@ static class Program
 			["scale"] = "scaled to " + g.transform.localScale,
 			["rotation"] = "turned to " + g.transform.rotation.eulerAngles.z.ToString("0.#"),
 		};
-		foreach (var c in EngineHost.ComponentsOf(g).OfType<Behaviour>().Where(c => !(c is iTween)))
+		foreach (var c in EngineHost.ComponentsOf(g).OfType<Behaviour>())
 		{
 			var name = c.GetType().Name;
 			state[name] = name + (c.enabled ? " on" : " off");
