@@ -68,9 +68,8 @@ public class DragWrench : MonoBehaviour
 		base.gameObject.GetComponent<MeshRenderer>().enabled = true;
 		this.WrenchAfterPick.SetActive(false);
 		// OpenDrag has not yet incremented count here, so the fifth screw arrives with count 4 and
-		// still returns to the tray; onComplete is reached only when count is already 5 at this
-		// point.
-		if (this.count < 5)
+		// sends the wrench off to onComplete instead of back to the tray.
+		if (this.count < 4)
 		{
 			iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
 			{
