@@ -7,11 +7,6 @@ public class SceneTests : World
 {
 	static string Loaded => Scenes.BuildList[Application.loadedLevel];
 
-	static void Show(params GameObject[] objects)
-	{
-		foreach (var g in objects) g.SetActive(true);
-	}
-
 	[Fact]
 	public void Chest_treatment_unlocks_its_tools_and_follows_the_xray_and_injection_flags()
 	{

@@ -89,5 +89,17 @@ public abstract class World : IDisposable
 		return (T)Scenes.Controller;
 	}
 
+	/// <summary>A tool or effect placed as the example's add places it, its empty fields given blank placeholders.</summary>
+	protected static T Tool<T>(float x, float y) where T : Component
+	{
+		Scenes.Install();
+		return (T)Scenes.Add(typeof(T).Name, x, y);
+	}
+
+	protected static void Show(params GameObject[] objects)
+	{
+		foreach (var g in objects) g.SetActive(true);
+	}
+
 	protected static bool Logged(string text) => EngineHost.Log.Any(line => line.Contains(text));
 }
