@@ -140,9 +140,9 @@ public class StuntScalpelDMC : MonoBehaviour  {
              	
               
               scalpelCuts ++;
-              // Four cuts end the step; since the check is >= and not ==, later hits would start
-              // the exit again, but all spots are spent by then.
-              if(scalpelCuts >=4)
+              // Three cuts, left, right and center, end the step; since the check is >= and not
+              // ==, later hits would start the exit again, but all spots are spent by then.
+              if(scalpelCuts >=3)
               {
                
                StartCoroutine(MoveScalpelOut());
