@@ -96,6 +96,39 @@ public abstract class World : IDisposable
 		return (T)Scenes.Add(typeof(T).Name, x, y);
 	}
 
+	/// <summary>A tool of the DMC kind: its tip (collidingObject) on it, sliding in to where it is placed, clicking the scene's button.</summary>
+	protected static T Dmc<T>(float x, float y, MonoBehaviour scene, string onClick) where T : MonoBehaviour
+	{
+		var tool = Tool<T>(x, y);
+		dynamic d = tool;
+		d.XPos_moveOnActive = x;
+		d.collidingObject.transform.parent = tool.transform;
+		d.targetObject = scene.gameObject;
+		d.targetFunctionOnClick = onClick;
+		EngineHost.Wait(1.1f);
+		return tool;
+	}
+
+	/// <summary>Shows the first placeholders in a row at height y, 1.5 apart, as drop spots.</summary>
+	protected static GameObject[] Spots(GameObject[] placeholders, int count, float y)
+	{
+		for (int i = 0; i < count; i++)
+		{
+			placeholders[i].SetActive(true);
+			placeholders[i].transform.position = new Vector3(1.5f * i - 4f, y);
+		}
+		return placeholders;
+	}
+
+	/// <summary>Presses the tool where it is, drags it through the points, then releases it.</summary>
+	protected static void DragTo(Component tool, params Vector3[] points)
+	{
+		var at = tool.transform.position;
+		EngineHost.Down(at.x, at.y);
+		foreach (var p in points) EngineHost.Drag(p.x, p.y);
+		EngineHost.Up();
+	}
+
 	protected static void Show(params GameObject[] objects)
 	{
 		foreach (var g in objects) g.SetActive(true);
