@@ -85,6 +85,8 @@ public static class Scenes
 		tool.SetActive(false);
 		var component = EngineHost.AddComponent(tool, type, true);
 		Fill(component);
+		// Unity sends pointer presses only to objects with a collider.
+		if (type.GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null) tool.GetComponent<BoxCollider>();
 		tool.SetActive(true);
 		return component;
 	}

@@ -28,7 +28,11 @@ public abstract class World : IDisposable
 		camera.AddComponent<Camera>();
 	}
 
-	public void Dispose() => Assert.DoesNotContain(EngineHost.Log, line => line.Contains("Exception"));
+	public void Dispose()
+	{
+		var error = EngineHost.Log.FirstOrDefault(line => line.Contains("Exception"));
+		Assert.True(error == null, error);
+	}
 
 	protected static GameManager Game => GameManager.Instance;
 
