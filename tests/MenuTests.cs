@@ -57,6 +57,20 @@ public class MenuTests : World
 	}
 
 	[Fact]
+	public void The_unlocked_stage_count_rises_to_the_selected_stage_and_never_falls()
+	{
+		Game.stagesUnlocked = 2;
+		Game.StageSelected = 5;
+		var stages = Scene<StageSelection>("StageSelection");
+		Assert.Equal(5, Game.stagesUnlocked);
+		Assert.True(stages.levels[5].GetComponent<Button>().interactable);
+		Assert.False(stages.levels[6].GetComponent<Button>().interactable);
+		Game.StageSelected = 1;
+		Scene<StageSelection>("StageSelection");
+		Assert.Equal(5, Game.stagesUnlocked);
+	}
+
+	[Fact]
 	public void Stage_selection_goes_back_one_scene_in_build_order()
 	{
 		Scene<StageSelection>("StageSelection").changeScene();

@@ -314,7 +314,7 @@ public class ToolTests : World
 	}
 
 	[Fact]
-	public void The_clamp_opens_the_bones_then_the_tongs_come_and_take_the_bone_to_the_tray()
+	public void The_clamp_opens_the_bones_then_the_tongs_come()
 	{
 		Music();
 		var clamp = Tool<DragClamp>(2f, -4f);
@@ -325,7 +325,12 @@ public class ToolTests : World
 		Assert.Equal(-0.6f, At(clamp.UpperBone).y, 3);
 		Assert.Equal(355f, clamp.LowerClamp.transform.rotation.eulerAngles.z, 1);
 		Assert.Equal(-4f, At(clamp.Tongs).y, 3);
+	}
 
+	[Fact]
+	public void The_tongs_take_the_bone_to_the_tray_then_bring_the_fusion_bone()
+	{
+		Music();
 		var tongs = Tool<DragTongs>(2f, -4f);
 		Show(tongs.BoneToExtract, tongs.Tray, tongs.FusionBone);
 		tongs.BoneToExtract.transform.position = new Vector3(0f, 1f);
@@ -340,7 +345,7 @@ public class ToolTests : World
 	}
 
 	[Fact]
-	public void The_rib_picker_lifts_the_rib_and_the_stapler_pins_it()
+	public void The_rib_picker_lifts_the_rib_and_the_stapler_comes()
 	{
 		Music();
 		var picker = Tool<DragRibPicker>(2f, -4.3f);
@@ -353,7 +358,12 @@ public class ToolTests : World
 		Assert.False(picker.Rib.GetComponent<MeshRenderer>().enabled);
 		EngineHost.Wait(0.4f);
 		Assert.Equal(-4.3f, At(picker.Stapler).y, 3);
+	}
 
+	[Fact]
+	public void The_stapler_pins_the_rib_then_the_next_button_comes()
+	{
+		Music();
 		var stapler = Tool<DragStapler>(2f, -4.3f);
 		Show(stapler.Rib, stapler.StaplerAnim, stapler.pins, stapler.pins.transform.GetChild(0).gameObject, stapler.NextButton);
 		stapler.pins.transform.GetChild(0).gameObject.SetActive(false);
