@@ -21,6 +21,7 @@ static class Program
 		EngineHost.Step();
 		EngineHost.Step();
 		Report(before);
+		if (Scenes.Controller == null) return 1;
 		string line;
 		while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)
 		{
@@ -140,7 +141,8 @@ static class Program
 		{
 			var old = before.TryGetValue(g, out var o) ? o : Blank;
 			var now = State(g);
-			var changes = now.Where(kv => !old.TryGetValue(kv.Key, out var v) || v != kv.Value).Select(kv => kv.Value).ToList();
+			var changes = now.Where(kv => !old.TryGetValue(kv.Key, out var v) || v != kv.Value).Select(kv => kv.Value)
+				.Concat(old.Keys.Where(k => !now.ContainsKey(k) && !k.Contains('.') && k != nameof(iTween)).Select(k => k + " removed")).ToList();
 			if (changes.Count > 0) Console.WriteLine("  " + Path(g) + ": " + string.Join(", ", changes));
 		}
 		if (!loaded)
