@@ -69,7 +69,7 @@ namespace UnityEngine
 	/// <summary>Screen and world points map 1:1, so the host gives pointer positions in world units.</summary>
 	public class Camera : Behaviour
 	{
-		public static Camera main => EngineHost.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Camera>().FirstOrDefault(c => c.enabled);
+		public static Camera main => EngineHost.ActiveComponents().OfType<Camera>().FirstOrDefault(c => c.enabled);
 
 		public Vector3 ScreenToWorldPoint(Vector3 position) => position;
 

@@ -62,6 +62,9 @@ namespace UnityEngine
 
 		internal static void Report(string line) => Log.Add(line);
 
+		/// <summary>The components of the active objects, in the order the objects were made.</summary>
+		internal static IEnumerable<Component> ActiveComponents() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components);
+
 		/// <summary>Adds a component as a scene file would: what [RequireComponent] names first, then Awake and OnEnable on an active object.</summary>
 		public static Component AddComponent(GameObject gameObject, Type type, bool enabled)
 		{
@@ -164,7 +167,7 @@ namespace UnityEngine
 			frame++;
 			Time.deltaTime = seconds * Time.timeScale;
 			clock += Time.deltaTime;
-			var live = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.isEnabled).ToList();
+			var live = ActiveComponents().OfType<MonoBehaviour>().Where(b => b.isEnabled).ToList();
 			foreach (var b in live.Where(b => !b.started))
 			{
 				if (!Live(b)) continue;

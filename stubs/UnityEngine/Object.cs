@@ -40,7 +40,7 @@ namespace UnityEngine
 		}
 
 		public static T FindObjectOfType<T>() where T : Component =>
-			EngineHost.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+			EngineHost.ActiveComponents().OfType<T>().FirstOrDefault();
 	}
 
 	public class Component : Object
