@@ -61,7 +61,7 @@ public static class Scenes
 	}
 
 	/// <summary>The music object kept across loads, with its SoundEffects child.</summary>
-	static void Music()
+	public static SoundEffectHelper Music()
 	{
 		var music = new GameObject("Music");
 		music.SetActive(false);
@@ -71,8 +71,10 @@ public static class Scenes
 		var effects = new GameObject("SoundEffects");
 		effects.transform.parent = music.transform;
 		effects.AddComponent<AudioSource>().playOnAwake = false;
-		Fill(effects.AddComponent<SoundEffectHelper>());
+		var helper = effects.AddComponent<SoundEffectHelper>();
+		Fill(helper);
 		music.SetActive(true);
+		return helper;
 	}
 
 	/// <summary>A new active placeholder holding the script, its empty fields filled.</summary>

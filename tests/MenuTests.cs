@@ -95,7 +95,7 @@ public class MenuTests : World
 	[Fact]
 	public void Each_sound_effect_plays_its_clip_and_a_second_helper_logs_an_error()
 	{
-		var helper = Music();
+		var helper = Scenes.Music();
 		helper.ToolCompletionSound();
 		helper.StageCompletionSound();
 		helper.ToolPickerSound();

@@ -74,7 +74,7 @@ public class ToolTests : World
 	[Fact]
 	public void The_drill_bores_six_holes_each_after_the_tray_timer_then_raises_the_rod()
 	{
-		Music();
+		Scenes.Music();
 		var holes = Obj("DrillHoles", 0f, 0f, true, Enumerable.Range(0, 6).Select(i => With("Hole", typeof(BoxCollider))).ToArray());
 		for (int i = 0; i < 6; i++) holes.transform.GetChild(i).position = new Vector3(1.5f * i - 4f, 1f);
 		var held = Obj("DrillAfterPick", 0f, 0f, false);
@@ -105,7 +105,7 @@ public class ToolTests : World
 	[Fact]
 	public void The_wrench_tightens_five_screws_then_opens_the_first_retractor()
 	{
-		Music();
+		Scenes.Music();
 		var wrench = Tool<DragWrench>(0f, -4.0211f);
 		var placed = wrench.ScrewAfterPlacing;
 		Show(placed, wrench.ScrewAfterTightening);
@@ -133,7 +133,7 @@ public class ToolTests : World
 	[Fact]
 	public void Each_stethoscope_brings_the_machine_runs_the_current_then_sends_the_machine_away()
 	{
-		Music();
+		Scenes.Music();
 		foreach (var stethoscope in new MonoBehaviour[] { Tool<DragStethoscope1>(0f, -4.4f), Tool<DragStethoscope2>(0f, -4.4f) })
 		{
 			dynamic tool = stethoscope;
@@ -158,7 +158,7 @@ public class ToolTests : World
 	[Fact]
 	public void The_electrodes_take_the_xray_and_only_outside_the_back_scenes_mark_it_done()
 	{
-		Music();
+		Scenes.Music();
 		foreach (bool inBackScene in new[] { false, true })
 		{
 			Game.isScene = inBackScene;
@@ -214,7 +214,7 @@ public class ToolTests : World
 	[Fact]
 	public void Screws_go_into_the_slots_in_turn_flipped_from_the_third_then_the_screwdriver_comes()
 	{
-		Music();
+		Scenes.Music();
 		var screw = Tool<DragScrew>(0f, -4.0211f);
 		Show(screw.ScrewAfterPlacing, screw.ScrewDriver);
 		for (int i = 0; i < 4; i++) screw.ScrewAfterPlacing.transform.GetChild(i).position = new Vector3(1.5f * i - 2f, 1f);
@@ -236,7 +236,7 @@ public class ToolTests : World
 	[Fact]
 	public void The_screwdriver_tightens_six_screws_then_brings_the_clamp()
 	{
-		Music();
+		Scenes.Music();
 		var driver = Tool<DragScrewDriver>(0f, -4.0211f);
 		driver.ScrewDriverAfterPick.transform.parent = driver.transform;
 		Show(driver.ScrewAfterPlacing, driver.Clamp);
@@ -258,7 +258,7 @@ public class ToolTests : World
 	[Fact]
 	public void The_rod_tool_places_two_rods_then_brings_the_screw()
 	{
-		Music();
+		Scenes.Music();
 		var rod = Tool<DragRod>(0f, -4.0211f);
 		Show(rod.Rods, rod.Screw, rod.holes);
 		for (int i = 1; i < 3; i++) rod.Rods.transform.GetChild(i).position = new Vector3(3f * i - 4f, 1f);
@@ -276,7 +276,7 @@ public class ToolTests : World
 	[Fact]
 	public void The_retractor_places_two_blades_zooms_in_opens_the_skin_and_zooms_out()
 	{
-		Music();
+		Scenes.Music();
 		Game.isScene = true;
 		var retractor = Tool<DragRetractor>(0f, -4f);
 		Show(retractor.Cut, retractor.NextButton);
@@ -300,7 +300,7 @@ public class ToolTests : World
 	[Fact]
 	public void The_scalpel_draws_the_cut_from_the_mark_then_brings_the_retractor()
 	{
-		Music();
+		Scenes.Music();
 		var scalpel = Tool<DragScalpel>(2f, -4.2f);
 		Show(scalpel.Cut, scalpel.Retractor, scalpel.Marker.transform.GetChild(0).gameObject, scalpel.Marker);
 		scalpel.Cut.transform.position = new Vector3(0f, 2f);
@@ -316,7 +316,7 @@ public class ToolTests : World
 	[Fact]
 	public void The_clamp_opens_the_bones_then_the_tongs_come()
 	{
-		Music();
+		Scenes.Music();
 		var clamp = Tool<DragClamp>(2f, -4f);
 		Show(clamp.BoneToEXtract, clamp.UpperBone, clamp.LowerBone, clamp.UpperClamp, clamp.LowerClamp, clamp.Tongs);
 		clamp.BoneToEXtract.transform.position = new Vector3(0f, 1f);
@@ -330,7 +330,7 @@ public class ToolTests : World
 	[Fact]
 	public void The_tongs_take_the_bone_to_the_tray_then_bring_the_fusion_bone()
 	{
-		Music();
+		Scenes.Music();
 		var tongs = Tool<DragTongs>(2f, -4f);
 		Show(tongs.BoneToExtract, tongs.Tray, tongs.FusionBone);
 		tongs.BoneToExtract.transform.position = new Vector3(0f, 1f);
@@ -347,7 +347,7 @@ public class ToolTests : World
 	[Fact]
 	public void The_rib_picker_lifts_the_rib_and_the_stapler_comes()
 	{
-		Music();
+		Scenes.Music();
 		var picker = Tool<DragRibPicker>(2f, -4.3f);
 		Show(picker.Rib, picker.Riobs, picker.Stapler);
 		picker.Rib.transform.position = new Vector3(0f, 1f);
@@ -363,7 +363,7 @@ public class ToolTests : World
 	[Fact]
 	public void The_stapler_pins_the_rib_then_the_next_button_comes()
 	{
-		Music();
+		Scenes.Music();
 		var stapler = Tool<DragStapler>(2f, -4.3f);
 		Show(stapler.Rib, stapler.StaplerAnim, stapler.pins, stapler.pins.transform.GetChild(0).gameObject, stapler.NextButton);
 		stapler.pins.transform.GetChild(0).gameObject.SetActive(false);
@@ -380,7 +380,7 @@ public class ToolTests : World
 	[Fact]
 	public void The_bandage_slides_and_stretches_further_in_the_back_scenes()
 	{
-		Music();
+		Scenes.Music();
 		foreach (bool back in new[] { true, false })
 		{
 			Game.isScene = back;
@@ -398,7 +398,7 @@ public class ToolTests : World
 	[Fact]
 	public void The_stethoscope_goes_back_when_dropped_short_and_ends_the_stage_on_its_spot()
 	{
-		Music();
+		Scenes.Music();
 		var stethoscope = Tool<DragStethoScop>(1.05f, -4.0211f);
 		Show(stethoscope.NextButton);
 		EngineHost.Step();
@@ -419,7 +419,7 @@ public class ToolTests : World
 	[Fact]
 	public void The_patient_is_dressed_with_shirt_cap_and_blanket_each_dropped_on_its_spot()
 	{
-		Music();
+		Scenes.Music();
 		var shirt = Tool<DragShirt>(2f, -4f);
 		var cap = Tool<DragCap>(2f, -4f);
 		var blanket = Tool<DragBlanket>(2f, -4f);

@@ -65,24 +65,6 @@ public abstract class World : IDisposable
 		return script;
 	}
 
-	/// <summary>The kept music with its sound effects, as the first scene has it.</summary>
-	protected static SoundEffectHelper Music()
-	{
-		var effects = With("SoundEffects", typeof(AudioSource));
-		var helper = Load<SoundEffectHelper>(effects, h =>
-		{
-			h.ToolSound = AudioClip.Create("ToolSound");
-			h.StageCompletion = AudioClip.Create("StageCompletion");
-			h.ToolPickSound = AudioClip.Create("ToolPickSound");
-			h.ScrewSound = AudioClip.Create("ScrewSound");
-			h.TraySound = AudioClip.Create("TraySound");
-			h.XrayAnimSound = AudioClip.Create("XrayAnimSound");
-		});
-		var music = With("Music", typeof(AudioSource), typeof(MusicControllar), typeof(DontDestoryObject));
-		effects.transform.parent = music.transform;
-		return helper;
-	}
-
 	/// <summary>Loads a scene of the build list through the example's scene building.</summary>
 	protected static T Scene<T>(string name) where T : MonoBehaviour
 	{
