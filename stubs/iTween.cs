@@ -1,6 +1,7 @@
 // Stand-in for iTween, the tweening library the scripts call: a small working replacement written
 // from its callers. A tween is a component on its object and runs on scaled time while the object
-// is active; "oncomplete" is sent when it ends and at the end of every leg of a looping tween.
+// is active; "oncomplete" is sent when it ends and at the end of every leg of a looping tween, and
+// goes to no one, quietly, when nothing receives it.
 using System;
 using System.Collections;
 using System.Linq;
@@ -141,6 +142,6 @@ public class iTween : MonoBehaviour
 			elapsed = 0f;
 		}
 		var target = args["oncompletetarget"] as GameObject ?? gameObject;
-		if (args["oncomplete"] is string message && target) target.SendMessage(message);
+		if (args["oncomplete"] is string message && target) target.SendMessage(message, SendMessageOptions.DontRequireReceiver);
 	}
 }

@@ -226,6 +226,14 @@ namespace UnityEngine
 			routines.RemoveAll(r => r.owner.destroyed);
 		}
 
+		/// <summary>Keeps PlayerPrefs in a file between runs, as Unity keeps them: read now, written on each change.</summary>
+		public static void KeepPrefs(string path)
+		{
+			PlayerPrefs.file = path;
+			if (!System.IO.File.Exists(path)) return;
+			foreach (var pair in System.IO.File.ReadAllLines(path).Select(line => line.Split('='))) PlayerPrefs.values[pair[0]] = int.Parse(pair[1]);
+		}
+
 		/// <summary>Runs frames at 60 a second.</summary>
 		public static void Wait(float seconds)
 		{
@@ -271,9 +279,14 @@ namespace UnityEngine
 			Step();
 		}
 
-		/// <summary>Empties the world, PlayerPrefs, the log and the clock; the build list and hooks stay.</summary>
+		/// <summary>Destroys the world, empties PlayerPrefs, the log and the clock; the build list and hooks stay.</summary>
 		public static void Reset()
 		{
+			foreach (var g in objects)
+			{
+				g.destroyed = true;
+				g.components.ForEach(c => c.destroyed = true);
+			}
 			objects.Clear();
 			destroyQueue.Clear();
 			invokes.Clear();

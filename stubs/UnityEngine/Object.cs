@@ -124,11 +124,13 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component => (T)EngineHost.AddComponent(this, typeof(T), true);
 
+		public void SendMessage(string methodName) => SendMessage(methodName, SendMessageOptions.RequireReceiver);
+
 		/// <summary>Calls the method on every MonoBehaviour of the object, whatever its access.</summary>
-		public void SendMessage(string methodName)
+		public void SendMessage(string methodName, SendMessageOptions options)
 		{
 			var receivers = components.OfType<MonoBehaviour>().Where(b => EngineHost.Finds(b, methodName)).ToList();
-			if (receivers.Count == 0) Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
+			if (receivers.Count == 0 && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
 			foreach (var b in receivers) EngineHost.Send(b, methodName);
 		}
 

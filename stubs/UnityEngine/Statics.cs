@@ -1,7 +1,9 @@
 // Stand-in for the Unity engine's static services (not Unity itself): Input, Time, PlayerPrefs
-// (in memory), Application, SceneManager and Debug. Scene loads are handed to EngineHost.
+// (in memory, or in a file the host names), Application, SceneManager and Debug. Scene loads are handed to EngineHost.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -24,11 +26,15 @@ namespace UnityEngine
 	{
 		internal static readonly Dictionary<string, int> values = new Dictionary<string, int>();
 
+		/// <summary>The file that keeps them between runs, a "key=value" line each; null keeps them in memory.</summary>
+		internal static string file;
+
 		public static int GetInt(string key) => values.TryGetValue(key, out var v) ? v : 0;
 
 		public static void SetInt(string key, int value)
 		{
 			values[key] = value;
+			if (file != null) File.WriteAllLines(file, values.Select(kv => kv.Key + "=" + kv.Value));
 			EngineHost.Report("pref: " + key + " = " + value);
 		}
 	}

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's value types and attributes (not Unity itself): Vector3,
-// Quaternion, Color, Bounds, Mathf, KeyCode, WaitForSeconds, RequireComponent.
+// Quaternion, Color, Bounds, Mathf, KeyCode, SendMessageOptions, WaitForSeconds, RequireComponent.
 using System;
 
 namespace UnityEngine
@@ -105,6 +105,12 @@ namespace UnityEngine
 	public enum KeyCode
 	{
 		Escape
+	}
+
+	public enum SendMessageOptions
+	{
+		RequireReceiver,
+		DontRequireReceiver
 	}
 
 	public class WaitForSeconds
