@@ -15,6 +15,7 @@ static class Program
 	{
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Scenes.Install();
+		EngineHost.KeepPrefs("PlayerPrefs.txt");
 		var before = Snapshot();
 		if (args.Length > 0) Application.LoadLevel(args[0]);
 		else Application.LoadLevel(0);
@@ -57,6 +58,16 @@ static class Program
 				Scenes.Add(words[1], words.Length > 3 ? Number(words[2]) : 0f, words.Length > 3 ? Number(words[3]) : 0f);
 				EngineHost.Step();
 				break;
+			case "show":
+			case "hide":
+				Scenes.Find(words[1]).SetActive(words[0] == "show");
+				break;
+			case "parent":
+				Scenes.Find(words[1]).transform.parent = Scenes.Find(words[2]).transform;
+				break;
+			case "set":
+				Set(Scenes.Find(words[1]), words[2], words.Skip(3).ToArray());
+				break;
 			case "down":
 				EngineHost.Down(Number(words[1]), Number(words[2]));
 				break;
@@ -75,15 +86,40 @@ static class Program
 		}
 	}
 
-	/// <summary>A button press: the controller's method, with its int where it takes one.</summary>
+	/// <summary>What a scene file sets on an object: a script's public field or property, by the script's type name.</summary>
+	static void Set(GameObject target, string typeAndMember, string[] value)
+	{
+		int dot = typeAndMember.LastIndexOf('.');
+		var type = dot > 0 ? Scenes.Script(typeAndMember.Substring(0, dot)) : null;
+		var owner = type == null ? throw new ArgumentException("no script " + typeAndMember) : Scenes.Component(target, type);
+		string member = typeAndMember.Substring(dot + 1);
+		var field = type.GetField(member);
+		var property = type.GetProperty(member);
+		if (field != null) field.SetValue(owner, Value(field.FieldType, value));
+		else if (property != null) property.SetValue(owner, Value(property.PropertyType, value));
+		else throw new ArgumentException("no member " + member + " in " + type.Name);
+	}
+
+	/// <summary>A value typed as a scene file holds it: a number, flag, word or enum name, x y [z], r g b a, or an object's path.</summary>
+	static object Value(Type type, string[] words)
+	{
+		if (type == typeof(GameObject)) return Scenes.Find(words[0]);
+		if (typeof(Component).IsAssignableFrom(type)) return Scenes.Component(Scenes.Find(words[0]), type);
+		if (type == typeof(Vector3)) return new Vector3(Number(words[0]), Number(words[1]), words.Length > 2 ? Number(words[2]) : 0f);
+		if (type == typeof(Color)) return new Color(Number(words[0]), Number(words[1]), Number(words[2]), Number(words[3]));
+		if (type.IsEnum) return Enum.Parse(type, words[0]);
+		return Convert.ChangeType(words[0], type, CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>A button press or an animation event: the method of the controller, or else of the first active script that has it, with its int where it takes one.</summary>
 	static void Press(string[] words)
 	{
-		var method = Scenes.Controller.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
-			.FirstOrDefault(m => m.Name == words[0] && m.GetParameters().Length == words.Length - 1)
-			?? throw new ArgumentException("no button " + words[0] + " in " + Scenes.Controller.GetType().Name);
+		var receiver = new Component[] { Scenes.Controller }.Concat(EngineHost.Objects.Where(g => g.activeInHierarchy).SelectMany(EngineHost.ComponentsOf))
+			.FirstOrDefault(c => Button(c, words) != null)
+			?? throw new ArgumentException("no button " + words[0] + " in " + Scenes.Controller.GetType().Name + " or an active script");
 		try
 		{
-			method.Invoke(Scenes.Controller, words.Skip(1).Select(w => (object)int.Parse(w)).ToArray());
+			Button(receiver, words).Invoke(receiver, words.Skip(1).Select(w => (object)int.Parse(w)).ToArray());
 		}
 		catch (TargetInvocationException e)
 		{
@@ -91,6 +127,9 @@ static class Program
 		}
 		EngineHost.Step();
 	}
+
+	static MethodInfo Button(Component c, string[] words) => c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
+		.FirstOrDefault(m => m.Name == words[0] && m.DeclaringType.Namespace == null && m.GetParameters().Length == words.Length - 1);
 
 	static string Path(GameObject g) => g.transform.parent == null ? g.name : Path(g.transform.parent.gameObject) + "/" + g.name;
 

@@ -40,8 +40,29 @@ public static class Scenes
 		EngineHost.MissingChild = Child;
 	}
 
+	/// <summary>A script or component type by name, ignoring case.</summary>
 	public static Type Script(string name) =>
-		typeof(GameManager).Assembly.GetTypes().FirstOrDefault(t => string.Equals(t.Name, name, StringComparison.OrdinalIgnoreCase) && typeof(MonoBehaviour).IsAssignableFrom(t));
+		typeof(GameManager).Assembly.GetTypes().FirstOrDefault(t => string.Equals(t.Name, name, StringComparison.OrdinalIgnoreCase) && typeof(Component).IsAssignableFrom(t));
+
+	/// <summary>The object at a path as the example prints it, Parent/Child; a child index of a placeholder makes its children up to it.</summary>
+	public static GameObject Find(string path)
+	{
+		var names = path.Split('/');
+		var found = Named(names[0]) ?? throw new ArgumentException("no object " + names[0]);
+		foreach (var name in names.Skip(1))
+		{
+			var t = found.transform;
+			found = Enumerable.Range(0, t.childCount).Select(i => t.GetChild(i).gameObject).FirstOrDefault(c => c.name == name)
+				?? (int.TryParse(name, out int index) ? t.GetChild(index).gameObject : throw new ArgumentException("no object " + name + " in " + path));
+		}
+		return found;
+	}
+
+	static GameObject Named(string name) => EngineHost.Objects.FirstOrDefault(g => g.name == name);
+
+	/// <summary>The object's component of the type, held by a placeholder when asked.</summary>
+	public static Component Component(GameObject gameObject, Type type) =>
+		(Component)typeof(GameObject).GetMethod(nameof(GameObject.GetComponent)).MakeGenericMethod(type).Invoke(gameObject, null);
 
 	static void Build(int index)
 	{
@@ -101,19 +122,26 @@ public static class Scenes
 		return placeholder;
 	}
 
+	/// <summary>
+	/// Empty fields as a scene file wires them: an object field takes the controller's object of its
+	/// name (targetObject: the controller's own), or else a new placeholder of that name.
+	/// </summary>
 	static void Fill(Component component)
 	{
 		foreach (var field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
 			object value = field.GetValue(component);
-			if (field.FieldType == typeof(GameObject) && value == null) field.SetValue(component, Placeholder(field.Name));
-			else if (field.FieldType == typeof(GameObject[]) && (value == null || ((GameObject[])value).Length == 0))
-				field.SetValue(component, Enumerable.Range(0, ArrayLength).Select(i => Placeholder(field.Name + "[" + i + "]")).ToArray());
+			if (field.FieldType == typeof(GameObject) && value == null)
+				field.SetValue(component, field.Name == "targetObject" && Controller ? Controller.gameObject : Scene<GameObject>(field.Name) ?? Placeholder(field.Name));
+			else if (field.FieldType == typeof(GameObject[]) && !(value is GameObject[] { Length: > 0 }))
+				field.SetValue(component, Scene<GameObject[]>(field.Name) is { Length: > 0 } scene ? scene : Enumerable.Range(0, ArrayLength).Select(i => Placeholder(field.Name + "[" + i + "]")).ToArray());
 			else if (field.FieldType == typeof(AudioClip) && value == null) field.SetValue(component, AudioClip.Create(field.Name));
 			else if (field.FieldType == typeof(tk2dCamera) && value == null) field.SetValue(component, Camera2D);
 			else if (field.FieldType.IsInstanceOfType(Controller) && value == null) field.SetValue(component, Controller);
 		}
 	}
+
+	static T Scene<T>(string field) where T : class => Controller ? Controller.GetType().GetField(field)?.GetValue(Controller) as T : null;
 
 	/// <summary>A placeholder holds whatever component is asked of it; game behaviours come disabled.</summary>
 	static Component Hold(GameObject gameObject, Type type)
