@@ -20,8 +20,9 @@ static class Program
 		if (args.Length > 0) Application.LoadLevel(args[0]);
 		else Application.LoadLevel(0);
 		EngineHost.Step();
-		EngineHost.Step();
-		Report(before);
+		// A scene built or laid out starts with the next frame, which the next command that runs
+		// frames (or the end of input) first runs, so that layout comes before Start as in a scene file.
+		bool pending = Report(before);
 		if (Scenes.Controller == null) return 1;
 		string line;
 		while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)
@@ -29,6 +30,8 @@ static class Program
 			var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length == 0) continue;
 			if (words[0] == "quit") break;
+			bool layout = Layout.Contains(words[0]);
+			while (pending && !layout) pending = Frame();
 			Console.WriteLine("> " + line);
 			before = Snapshot();
 			try
@@ -39,10 +42,21 @@ static class Program
 			{
 				Console.WriteLine("  ? " + e.Message);
 			}
-			if (EngineHost.Log.Any(l => l.StartsWith("scene: "))) EngineHost.Step();
-			Report(before);
+			pending = Report(before) || layout;
 		}
+		while (pending && !EngineHost.QuitRequested) pending = Frame();
 		return 0;
+	}
+
+	/// <summary>The commands that lay out a scene, as its file would, and run no frame.</summary>
+	static readonly string[] Layout = { "show", "hide", "parent", "set", "add" };
+
+	/// <summary>Runs one frame and reports it; true when it loaded a scene.</summary>
+	static bool Frame()
+	{
+		var before = Snapshot();
+		EngineHost.Step();
+		return Report(before);
 	}
 
 	static float Number(string word) => float.Parse(word, CultureInfo.InvariantCulture);
@@ -56,7 +70,6 @@ static class Program
 				break;
 			case "add":
 				Scenes.Add(words[1], words.Length > 3 ? Number(words[2]) : 0f, words.Length > 3 ? Number(words[3]) : 0f);
-				EngineHost.Step();
 				break;
 			case "show":
 			case "hide":
@@ -100,9 +113,10 @@ static class Program
 		else throw new ArgumentException("no member " + member + " in " + type.Name);
 	}
 
-	/// <summary>A value typed as a scene file holds it: a number, flag, word or enum name, x y [z], r g b a, or an object's path.</summary>
+	/// <summary>A value typed as a scene file holds it: a number, flag, word or enum name, x y [z], r g b a, an object's path, or none.</summary>
 	static object Value(Type type, string[] words)
 	{
+		if (words[0] == "none" && !type.IsValueType) return null;
 		if (type == typeof(GameObject)) return Scenes.Find(words[0]);
 		if (typeof(Component).IsAssignableFrom(type)) return Scenes.Component(Scenes.Find(words[0]), type);
 		if (type == typeof(Vector3)) return new Vector3(Number(words[0]), Number(words[1]), words.Length > 2 ? Number(words[2]) : 0f);
@@ -170,7 +184,7 @@ static class Program
 
 	static float timeScale = 1f;
 
-	static void Report(Dictionary<GameObject, Dictionary<string, string>> before)
+	static bool Report(Dictionary<GameObject, Dictionary<string, string>> before)
 	{
 		foreach (var line in EngineHost.Log) Console.WriteLine("  " + line);
 		if (Time.timeScale != timeScale) Console.WriteLine("  time scale " + (timeScale = Time.timeScale));
@@ -188,5 +202,6 @@ static class Program
 		{
 			foreach (var g in before.Keys.Where(g => !EngineHost.Objects.Contains(g))) Console.WriteLine("  " + g.name + ": destroyed");
 		}
+		return loaded;
 	}
 }

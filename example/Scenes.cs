@@ -124,17 +124,19 @@ public static class Scenes
 
 	/// <summary>
 	/// Empty fields as a scene file wires them: an object field takes the controller's object of its
-	/// name (targetObject: the controller's own), or else a new placeholder of that name.
+	/// name (targetObject: the controller's own), or else a new placeholder of that name, which
+	/// for another script's field begins with its object's name, as in DragShirt.Pointer.
 	/// </summary>
 	static void Fill(Component component)
 	{
+		string owner = component == Controller ? "" : component.gameObject.name + ".";
 		foreach (var field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
 			object value = field.GetValue(component);
 			if (field.FieldType == typeof(GameObject) && value == null)
-				field.SetValue(component, field.Name == "targetObject" && Controller ? Controller.gameObject : Scene<GameObject>(field.Name) ?? Placeholder(field.Name));
+				field.SetValue(component, field.Name == "targetObject" && Controller ? Controller.gameObject : Scene<GameObject>(field.Name) ?? Placeholder(owner + field.Name));
 			else if (field.FieldType == typeof(GameObject[]) && !(value is GameObject[] { Length: > 0 }))
-				field.SetValue(component, Scene<GameObject[]>(field.Name) is { Length: > 0 } scene ? scene : Enumerable.Range(0, ArrayLength).Select(i => Placeholder(field.Name + "[" + i + "]")).ToArray());
+				field.SetValue(component, Scene<GameObject[]>(field.Name) is { Length: > 0 } scene ? scene : Enumerable.Range(0, ArrayLength).Select(i => Placeholder(owner + field.Name + "[" + i + "]")).ToArray());
 			else if (field.FieldType == typeof(AudioClip) && value == null) field.SetValue(component, AudioClip.Create(field.Name));
 			else if (field.FieldType == typeof(tk2dCamera) && value == null) field.SetValue(component, Camera2D);
 			else if (field.FieldType.IsInstanceOfType(Controller) && value == null) field.SetValue(component, Controller);
