@@ -113,11 +113,12 @@ static class Program
 		else throw new ArgumentException("no member " + member + " in " + type.Name);
 	}
 
-	/// <summary>A value typed as a scene file holds it: a number, flag, word or enum name, x y [z], r g b a, an object's path, or none.</summary>
+	/// <summary>A value typed as a scene file holds it: a number, flag, word or enum name, x y [z], r g b a, objects' paths, or none.</summary>
 	static object Value(Type type, string[] words)
 	{
 		if (words[0] == "none" && !type.IsValueType) return null;
 		if (type == typeof(GameObject)) return Scenes.Find(words[0]);
+		if (type == typeof(GameObject[])) return words.Select(Scenes.Find).ToArray();
 		if (typeof(Component).IsAssignableFrom(type)) return Scenes.Component(Scenes.Find(words[0]), type);
 		if (type == typeof(Vector3)) return new Vector3(Number(words[0]), Number(words[1]), words.Length > 2 ? Number(words[2]) : 0f);
 		if (type == typeof(Color)) return new Color(Number(words[0]), Number(words[1]), Number(words[2]), Number(words[3]));
