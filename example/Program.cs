@@ -171,7 +171,7 @@ static class Program
 			state[name] = name + (c.enabled ? " on" : " off");
 			if (c is Button b) state[name + ".interactable"] = b.interactable ? "interactable" : "not interactable";
 			if (c is Animator a && a.state != null) state[name + ".state"] = "plays " + a.state;
-			if (c is tk2dSprite s) state[name + ".sprite"] = "sprite " + s.spriteName + " alpha " + s.color.a.ToString("0.##");
+			if (c is tk2dSprite s) state[name + ".sprite"] = "sprite " + s.spriteName + " alpha " + s.color.a.ToString("0.##") + " scale " + s.scale;
 			if (c is tk2dCamera z) state[name + ".zoom"] = "zoom " + z.ZoomFactor.ToString("0.###");
 			if (c is AudioSource m && m.mute) state[name + ".mute"] = "muted";
 		}

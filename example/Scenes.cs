@@ -44,11 +44,14 @@ public static class Scenes
 	public static Type Script(string name) =>
 		typeof(GameManager).Assembly.GetTypes().FirstOrDefault(t => string.Equals(t.Name, name, StringComparison.OrdinalIgnoreCase) && typeof(Component).IsAssignableFrom(t));
 
-	/// <summary>The object at a path as the example prints it, Parent/Child; a child index of a placeholder makes its children up to it.</summary>
+	/// <summary>
+	/// The object at a path as the example prints it, Parent/Child (Main_Camera for Main Camera); a
+	/// child index of a placeholder makes its children up to it.
+	/// </summary>
 	public static GameObject Find(string path)
 	{
 		var names = path.Split('/');
-		var found = Named(names[0]) ?? throw new ArgumentException("no object " + names[0]);
+		var found = Named(names[0]) ?? Named(names[0].Replace('_', ' ')) ?? throw new ArgumentException("no object " + names[0]);
 		foreach (var name in names.Skip(1))
 		{
 			var t = found.transform;
