@@ -101,11 +101,13 @@ public static class Scenes
 		return helper;
 	}
 
-	/// <summary>A new active placeholder holding the script, its empty fields filled.</summary>
+	/// <summary>A new active placeholder holding the script, its empty fields filled, named after the script (a second one #2, and so on).</summary>
 	public static Component Add(string script, float x, float y)
 	{
 		var type = Script(script) ?? throw new ArgumentException("no script named " + script);
-		var tool = new GameObject(type.Name);
+		string name = type.Name;
+		for (int n = 2; Named(name) != null; n++) name = type.Name + "#" + n;
+		var tool = new GameObject(name);
 		placeholders.Add(tool);
 		tool.transform.position = new Vector3(x, y);
 		tool.SetActive(false);
