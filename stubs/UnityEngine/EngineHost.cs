@@ -5,6 +5,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 
@@ -230,8 +231,8 @@ namespace UnityEngine
 		public static void KeepPrefs(string path)
 		{
 			PlayerPrefs.file = path;
-			if (!System.IO.File.Exists(path)) return;
-			foreach (var pair in System.IO.File.ReadAllLines(path).Select(line => line.Split('='))) PlayerPrefs.values[pair[0]] = int.Parse(pair[1]);
+			if (!File.Exists(path)) return;
+			foreach (var pair in File.ReadAllLines(path).Select(line => line.Split('='))) PlayerPrefs.values[pair[0]] = int.Parse(pair[1]);
 		}
 
 		/// <summary>Runs frames at 60 a second.</summary>

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's static services (not Unity itself): Input, Time, PlayerPrefs
-// (in memory, or in a file the host names), Application, SceneManager and Debug. Scene loads are handed to EngineHost.
+// (in memory, or in a file the host names), Application, SceneManager and Debug. Scene loads are
+// handed to EngineHost.
 using System;
 using System.Collections.Generic;
 using System.IO;
