@@ -76,7 +76,10 @@ static class Program
 				Scenes.Find(words[1]).SetActive(words[0] == "show");
 				break;
 			case "parent":
-				Scenes.Find(words[1]).transform.parent = Scenes.Find(words[2]).transform;
+				var child = Scenes.Find(words[1]).transform;
+				for (var above = Scenes.Find(words[2]).transform; above != null; above = above.parent)
+					if (above == child) throw new ArgumentException(words[1] + " cannot go under itself or its own children");
+				child.parent = Scenes.Find(words[2]).transform;
 				break;
 			case "set":
 				Set(Scenes.Find(words[1]), words[2], words.Skip(3).ToArray());
@@ -123,6 +126,7 @@ static class Program
 		if (type == typeof(Vector3)) return new Vector3(Number(words[0]), Number(words[1]), words.Length > 2 ? Number(words[2]) : 0f);
 		if (type == typeof(Color)) return new Color(Number(words[0]), Number(words[1]), Number(words[2]), Number(words[3]));
 		if (type.IsEnum) return Enum.Parse(type, words[0]);
+		if (!type.IsPrimitive && type != typeof(string)) throw new ArgumentException("set takes no " + type.Name);
 		return Convert.ChangeType(words[0], type, CultureInfo.InvariantCulture);
 	}
 
