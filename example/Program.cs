@@ -77,9 +77,10 @@ static class Program
 				break;
 			case "parent":
 				var child = Scenes.Find(words[1]).transform;
-				for (var above = Scenes.Find(words[2]).transform; above != null; above = above.parent)
+				var parent = Scenes.Find(words[2]).transform;
+				for (var above = parent; above != null; above = above.parent)
 					if (above == child) throw new ArgumentException(words[1] + " cannot go under itself or its own children");
-				child.parent = Scenes.Find(words[2]).transform;
+				child.parent = parent;
 				break;
 			case "set":
 				Set(Scenes.Find(words[1]), words[2], words.Skip(3).ToArray());
@@ -133,7 +134,7 @@ static class Program
 	/// <summary>A button press or an animation event: the method of the controller, or else of the first active script that has it, with its int where it takes one.</summary>
 	static void Press(string[] words)
 	{
-		var receiver = new Component[] { Scenes.Controller }.Concat(EngineHost.Objects.Where(g => g.activeInHierarchy).SelectMany(EngineHost.ComponentsOf))
+		var receiver = new Component[] { Scenes.Controller }.Concat(EngineHost.ActiveComponents())
 			.FirstOrDefault(c => Button(c, words) != null)
 			?? throw new ArgumentException("no button " + words[0] + " in " + Scenes.Controller.GetType().Name + " or an active script");
 		try

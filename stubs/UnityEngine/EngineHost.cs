@@ -64,7 +64,7 @@ namespace UnityEngine
 		internal static void Report(string line) => Log.Add(line);
 
 		/// <summary>The components of the active objects, in the order the objects were made.</summary>
-		internal static IEnumerable<Component> ActiveComponents() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components);
+		public static IEnumerable<Component> ActiveComponents() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components);
 
 		/// <summary>Adds a component as a scene file would: what [RequireComponent] names first, then Awake and OnEnable on an active object.</summary>
 		public static Component AddComponent(GameObject gameObject, Type type, bool enabled)
@@ -212,9 +212,8 @@ namespace UnityEngine
 			{
 				foreach (var s in g.Subtree().ToList())
 				{
-					s.destroyed = true;
+					Destroyed(s);
 					objects.Remove(s);
-					s.components.ForEach(c => c.destroyed = true);
 				}
 				g.transform.parent = null;
 			}
@@ -225,6 +224,13 @@ namespace UnityEngine
 			}
 			invokes.RemoveAll(i => i.owner.destroyed);
 			routines.RemoveAll(r => r.owner.destroyed);
+		}
+
+		/// <summary>Marks the object and its components destroyed, so that they compare equal to null.</summary>
+		static void Destroyed(GameObject g)
+		{
+			g.destroyed = true;
+			g.components.ForEach(c => c.destroyed = true);
 		}
 
 		/// <summary>Keeps PlayerPrefs in a file between runs, as Unity keeps them: read now, written on each change.</summary>
@@ -283,11 +289,7 @@ namespace UnityEngine
 		/// <summary>Destroys the world, empties PlayerPrefs, the log and the clock; the build list and hooks stay.</summary>
 		public static void Reset()
 		{
-			foreach (var g in objects)
-			{
-				g.destroyed = true;
-				g.components.ForEach(c => c.destroyed = true);
-			}
+			objects.ForEach(Destroyed);
 			objects.Clear();
 			destroyQueue.Clear();
 			invokes.Clear();
