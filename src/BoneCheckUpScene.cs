@@ -191,6 +191,7 @@ public class BoneCheckUpScene : MonoBehaviour
 
 	public void PreviousScene ()
 	{
+		GameManager.Instance.ToolCounter = 0;
 		Application.LoadLevel ("LevelSelection");
 	}
 }

@@ -59,6 +59,7 @@ public class BoneCureScene : MonoBehaviour {
 
 	public void PreviousScene()
 	{
+		GameManager.Instance.ToolCounter = 0;
 		Application.LoadLevel("skinCuttingScene");
 	}
 }

@@ -58,6 +58,7 @@ public class HeartCleaning : MonoBehaviour {
 	
 	public void PreviousScene ()
 	{
+		GameManager.Instance.ToolCounter = 0;
 		Application.LoadLevel ("LevelSelection");
 	}
 }

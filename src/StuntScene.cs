@@ -222,6 +222,7 @@ public void NextScene()
 
 		public void PreviousScene()
 		{
+			GameManager.Instance.ToolCounter = 0;
 			Application.LoadLevel("LevelSelection");
 		}
 }

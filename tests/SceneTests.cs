@@ -64,9 +64,12 @@ public class SceneTests : World
 	[InlineData("BoneCureScene", "PreviousScene", "SkinCuttingScene")]
 	public void Back_returns_to_the_map_or_the_scene_before(string scene, string back, string target)
 	{
+		Game.ToolCounter = 2;
 		Press(Scene<MonoBehaviour>(scene), back);
 		EngineHost.Step();
 		Assert.Equal(target, Loaded, ignoreCase: true);
+		// The scenes that walk their tools through the shared counter leave it at 0 for the next.
+		if (back == "PreviousScene") Assert.Equal(0, Game.ToolCounter);
 	}
 
 	[Theory]
