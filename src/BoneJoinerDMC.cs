@@ -78,7 +78,7 @@ public class BoneJoinerDMC : MonoBehaviour
 
         if (rotateFlag)
         {
-            iTween.RotateTo(gameObject, iTween.Hash("x", gameObject.transform.localRotation.x, "y", gameObject.transform.localRotation.y, "z", rotationDegree_OnClick, "time", time, "easeType", iTween.EaseType.linear));
+            iTween.RotateTo(gameObject, iTween.Hash("x", gameObject.transform.localRotation.eulerAngles.x, "y", gameObject.transform.localRotation.eulerAngles.y, "z", rotationDegree_OnClick, "time", time, "easeType", iTween.EaseType.linear));
         }
 
         iTween.Pause(gameObject, "ScaleTo");

@@ -88,7 +88,7 @@ public class BonePickerDMC : MonoBehaviour
 		if(rotateFlag){
 			iTween.RotateTo(gameObject, 
 				iTween.Hash(
-					"x", gameObject.transform.localRotation.x, "y", gameObject.transform.localRotation.y, "z", rotationDegree_OnClick,
+					"x", gameObject.transform.localRotation.eulerAngles.x, "y", gameObject.transform.localRotation.eulerAngles.y, "z", rotationDegree_OnClick,
 						"time",time, "easeType", iTween.EaseType.linear
 				));
 		}
@@ -136,8 +136,9 @@ public class BonePickerDMC : MonoBehaviour
 					if(collisionObjects[i].activeSelf){
 						if(collisionObjects[i].GetComponent<BoxCollider>()!=null){
 							if(collisionObjects[i].GetComponent<BoxCollider>().enabled){
-				// An inactive rib has already been taken, so it cannot be picked twice.
-				if(Ribs[i].activeSelf){
+				// An inactive rib has already been taken, so it cannot be picked twice; nor can a rib
+				// be taken while the picker holds one.
+				if(Ribs[i].activeSelf && !BoneInBP.activeSelf){
 									if(collidingObject.GetComponent<BoxCollider>().bounds.Intersects(collisionObjects[i].GetComponent<BoxCollider>().bounds)){
 						
 										Debug.Log ("colliding"  + i);

@@ -47,6 +47,9 @@ public class CreamDMC : MonoBehaviour {
 
 	private void OnMouseDown()
 	{
+		if (isDragging) {
+			return;
+		}
 		gameObject.GetComponent<AudioSource> ().Play ();
 		startPosition = gameObject.transform.position;
 		// Runs on every press, so targetObject and targetFunctionOnClick must both be set or
@@ -65,7 +68,7 @@ public class CreamDMC : MonoBehaviour {
 
 		}
 		if (rotateFlag) {
-			iTween.RotateTo (gameObject, iTween.Hash ("x", gameObject.transform.localRotation.x, "y", gameObject.transform.localRotation.y, "z", rotationDegree_OnClick, "time", time, "easeType", iTween.EaseType.linear));
+			iTween.RotateTo (gameObject, iTween.Hash ("x", gameObject.transform.localRotation.eulerAngles.x, "y", gameObject.transform.localRotation.eulerAngles.y, "z", rotationDegree_OnClick, "time", time, "easeType", iTween.EaseType.linear));
 		}
 	}
 	
@@ -130,7 +133,10 @@ public class CreamDMC : MonoBehaviour {
 	public void CallTargetFunction(){
 		isDragging = false;
 		HeartCleaning_Objects.Drop.SetActive (false);
+		iTween.Resume (gameObject, "ScaleTo");
 		gameObject.transform.position = startPosition;
+		gameObject.transform.localScale = new Vector3 (1f, 1f);
+		gameObject.transform.rotation = startRotation;
 		Bumps [woundNumber].GetComponent<ScaleUpDown> ().enabled = true;
 	}
 

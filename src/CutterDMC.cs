@@ -78,7 +78,7 @@ public class CutterDMC : MonoBehaviour
 		if(rotateFlag){
 			iTween.RotateTo(gameObject, 
 				iTween.Hash(
-					"x", gameObject.transform.localRotation.x, "y", gameObject.transform.localRotation.y, "z", rotationDegree_OnClick,
+					"x", gameObject.transform.localRotation.eulerAngles.x, "y", gameObject.transform.localRotation.eulerAngles.y, "z", rotationDegree_OnClick,
 						"time",time, "easeType", iTween.EaseType.linear
 				));
 		}
@@ -138,10 +138,9 @@ public class CutterDMC : MonoBehaviour
 				
 								
 								boneCuts+=1;
-								// The check is >= rather than ==, so the coroutine also starts for
-								// any cut past the sixth that lands in the 1 s before isDragging
-								// is set.
-								if(boneCuts>=6){
+								// Only the sixth cut starts the exit, so a later cut in the 1 s
+								// before isDragging is set does not start it again.
+								if(boneCuts==6){
 									StartCoroutine(MoveCutterOut());
 								}
 								

@@ -242,7 +242,7 @@ public class HeartReplaceScene : MonoBehaviour
     {
         ScanMachine.transform.GetChild(0).gameObject.GetComponent<AudioSource>().Stop();
         brownVPointer.SetActive(false);
-        IceBox.SetActive(false);
+        IceBox.SetActive(true);
         IceBox.GetComponent<moveTo>().enabled = false;
         newHeart.GetComponent<HeartScaleUpDown>().enabled = false;
         newHeart.GetComponent<BoxCollider>().enabled = false;

@@ -47,6 +47,9 @@ public class LazerDMC : MonoBehaviour {
 
 	private void OnMouseDown()
 	{
+		if (isDragging) {
+			return;
+		}
 		gameObject.GetComponent<AudioSource> ().Play ();
 		startPosition = gameObject.transform.position;
 		targetObject.SendMessage (targetFunctionOnClick);
@@ -63,7 +66,7 @@ public class LazerDMC : MonoBehaviour {
 			
 		}
 		if (rotateFlag) {
-			iTween.RotateTo (gameObject, iTween.Hash ("x", gameObject.transform.localRotation.x, "y", gameObject.transform.localRotation.y, "z", rotationDegree_OnClick, "time", time, "easeType", iTween.EaseType.linear));
+			iTween.RotateTo (gameObject, iTween.Hash ("x", gameObject.transform.localRotation.eulerAngles.x, "y", gameObject.transform.localRotation.eulerAngles.y, "z", rotationDegree_OnClick, "time", time, "easeType", iTween.EaseType.linear));
 		}
 	}
 	
@@ -124,7 +127,10 @@ public class LazerDMC : MonoBehaviour {
 	public void CallTargetFunction(){
 		isDragging = false;
 		HeartCleaning_Objects.lazerFire.SetActive (false);
+		iTween.Resume (gameObject, "ScaleTo");
 		gameObject.transform.position = startPosition;
+		gameObject.transform.localScale = new Vector3 (1f, 1f);
+		gameObject.transform.rotation = startRotation;
 		HeartCleaning_Objects.lazerDot.GetComponent<MeshRenderer> ().enabled = false;
 	}
 

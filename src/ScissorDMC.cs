@@ -71,7 +71,7 @@ public class ScissorDMC : MonoBehaviour
 
         if (rotateFlag) 
         { 
-            iTween.RotateTo(gameObject, iTween.Hash("x", gameObject.transform.localRotation.x, "y", gameObject.transform.localRotation.y, "z", rotationDegree_OnClick, "time", time, "easeType", iTween.EaseType.linear)); 
+            iTween.RotateTo(gameObject, iTween.Hash("x", gameObject.transform.localRotation.eulerAngles.x, "y", gameObject.transform.localRotation.eulerAngles.y, "z", rotationDegree_OnClick, "time", time, "easeType", iTween.EaseType.linear)); 
         } 
 
         iTween.Pause(gameObject, "ScaleTo"); 
@@ -116,6 +116,7 @@ public class ScissorDMC : MonoBehaviour
                 { 
                     Debug.Log("colliding" + i); 
                     collisionObjects[i].SetActive (false);
+                    isCollided = true;
                     veinCut++;
                     // Reaching three locks dragging at once, so further drags cannot start the
                     // tray sequence again.

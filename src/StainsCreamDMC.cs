@@ -62,6 +62,8 @@ public class StainsCreamDMC : MonoBehaviour  {
         void OnMouseDown () { 
    
    
+			if (isDragging)
+				return;
                   this.gameObject.GetComponent<AudioSource>().Play();
                   
                 startPosition = this.gameObject.transform.position;
@@ -93,7 +95,7 @@ public class StainsCreamDMC : MonoBehaviour  {
 				
 				if(rotateFlag)
 			{
-				iTween.RotateTo(this.gameObject, iTween.Hash("x",this.gameObject.transform.localRotation.x,"y",this.gameObject.transform.localRotation.y,"z",rotationDegree_OnClick, "time",time, "easeType",iTween.EaseType.linear ));
+				iTween.RotateTo(this.gameObject, iTween.Hash("x",this.gameObject.transform.localRotation.eulerAngles.x,"y",this.gameObject.transform.localRotation.eulerAngles.y,"z",rotationDegree_OnClick, "time",time, "easeType",iTween.EaseType.linear ));
 			}
 				
 		}
@@ -180,14 +182,17 @@ public class StainsCreamDMC : MonoBehaviour  {
 
 		/// <summary>
 		/// Runs 2.2 s after a hit; it clears the lock, hides the drop and returns the tool to where
-		/// the drag started.
+		/// the drag started, as a release would.
 		/// </summary>
 		public void CallTargetFunction()
 			{
 				isDragging = false;
         
        StuntScene_Objects.Drop.SetActive(false);
+				iTween.Resume(this.gameObject,"ScaleTo");
 				this.gameObject.transform.position = startPosition;
+				this.gameObject.transform.localScale = new Vector3(1f, 1f);
+				this.gameObject.transform.rotation = startRotation;
         
 		
 				Stains[woundNumber].GetComponent<ScaleUpDown>().enabled = true;

@@ -85,7 +85,7 @@ public class StuntScalpelDMC : MonoBehaviour  {
 				
 				if(rotateFlag)
 			{
-				iTween.RotateTo(this.gameObject, iTween.Hash("x",this.gameObject.transform.localRotation.x,"y",this.gameObject.transform.localRotation.y,"z",rotationDegree_OnClick, "time",time, "easeType",iTween.EaseType.linear ));
+				iTween.RotateTo(this.gameObject, iTween.Hash("x",this.gameObject.transform.localRotation.eulerAngles.x,"y",this.gameObject.transform.localRotation.eulerAngles.y,"z",rotationDegree_OnClick, "time",time, "easeType",iTween.EaseType.linear ));
 			}
 		
 				
@@ -140,9 +140,8 @@ public class StuntScalpelDMC : MonoBehaviour  {
              	
               
               scalpelCuts ++;
-              // Three cuts, left, right and center, end the step; since the check is >= and not
-              // ==, later hits would start the exit again, but all spots are spent by then.
-              if(scalpelCuts >=3)
+              // Three cuts, left, right and center, end the step; only the third starts the exit.
+              if(scalpelCuts ==3)
               {
                
                StartCoroutine(MoveScalpelOut());

@@ -228,7 +228,8 @@ public class SceneTests : World
 		Spots(picker.Ribs, 3, 3f);
 		Show(ribs.tray);
 		ribs.tray.transform.position = new Vector3(-3f, -4f, 0.5f);
-		for (int i = 0; i < 3; i++) DragTo(picker, At(picker.collisionObjects[i]), At(ribs.tray));
+		// Each is carried over the third rib too, which the picker, holding a bone, leaves.
+		for (int i = 0; i < 3; i++) DragTo(picker, At(picker.collisionObjects[i]), At(picker.collisionObjects[2]), At(ribs.tray));
 		Assert.All(picker.BoneInTray.Take(3), b => Assert.True(b.activeSelf));
 		Assert.True(picker.Ribs[2].transform.GetChild(2).gameObject.activeSelf);
 		Assert.False(ribs.tray.GetComponent<BoxCollider>().enabled);
@@ -411,6 +412,7 @@ public class SceneTests : World
 			DragTo(laser, At(bumps[i]));
 			Assert.True(laser.Bumps[i].transform.GetChild(0).GetComponent<ScaleUpDown>().enabled);
 			EngineHost.Wait(2.3f);
+			Assert.Equal(1f, laser.transform.localScale.x, 3);
 		}
 		EngineHost.Wait(2f);
 		Assert.False(cleaning.Pointers.activeSelf);
