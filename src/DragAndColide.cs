@@ -78,7 +78,7 @@ public class DragAndColide : MonoBehaviour {
 			gameObject.transform.localScale = new Vector3(1.2f, 1.2f);
 		}
 		if (rotateFlag) {
-			iTween.RotateTo(gameObject, iTween.Hash("x", gameObject.transform.localRotation.x, "y", gameObject.transform.localRotation.y, "z", rotationDegree_OnClick, "time", time, "easeType", iTween.EaseType.linear));
+			iTween.RotateTo(gameObject, iTween.Hash("x", gameObject.transform.localRotation.eulerAngles.x, "y", gameObject.transform.localRotation.eulerAngles.y, "z", rotationDegree_OnClick, "time", time, "easeType", iTween.EaseType.linear));
 		}
 		// Pauses any iTween ScaleTo on this object so the held scale sticks. OnMouseUp resumes it.
 		iTween.Pause(gameObject, "ScaleTo");

@@ -76,8 +76,6 @@ public class DragCap : MonoBehaviour
 		ToolParticle.SetActive (true);
 		StethoScop.GetComponent<Animator> ().enabled = true;
 		StethoScop.GetComponent<BoxCollider> ().enabled = true;
-		// This destroys a DragShirt component, not DragCap, so this script stays on the object;
-		// isDrag keeps blocking new drags.
-		Destroy (gameObject.GetComponent<DragShirt> ());
+		Destroy (gameObject.GetComponent<DragCap> ());
 	}
 }

@@ -90,9 +90,8 @@ public class DragClamp : MonoBehaviour
 	//This function will be called when the bones have been opened...the tongs will tween in for the next action
 	void onComplete()
 	{
-		// Brings the tongs up to y -4 as soon as the bone tweens start. DragShirt is destroyed
-		// below, so this script stays and isDrag blocks drags.
+		// Brings the tongs up to y -4 as soon as the bone tweens start.
 		iTween.MoveTo (Tongs, iTween.Hash ("y",-4f, "time", 0.3f));
-		Destroy (gameObject.GetComponent<DragShirt> ());
+		Destroy (gameObject.GetComponent<DragClamp> ());
 	}
 }

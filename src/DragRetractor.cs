@@ -36,8 +36,8 @@ public class DragRetractor : MonoBehaviour {
             // Runs every frame while zooming, so ZoomFactor grows by 0.005 per frame until OnZoom
             // clears the flag.
             tk2dCam.GetComponent<tk2dCamera>().ZoomFactor = tk2dCam.GetComponent<tk2dCamera>().ZoomFactor + 0.005f;
-            // Called each frame while zooming, so several OnZoom calls may be queued; each clears
-            // IsZoom and calls OpenSkin.
+            // Called each frame while zooming, so several OnZoom calls are queued; the first
+            // cancels the others.
             Invoke("OnZoom", 2.5f);
         }
         if (IsZoomOut)
@@ -55,6 +55,7 @@ public class DragRetractor : MonoBehaviour {
     public void OnZoom()
     {
         IsZoom = false;
+        CancelInvoke();
         OpenSkin();
     }
 

@@ -88,7 +88,7 @@ public class DragRibPicker : MonoBehaviour {
         ToolParticle.SetActive(true);
         iTween.MoveTo(Stapler, iTween.Hash("y", -4.3f, "time", 0.3f));
         iTween.MoveTo(gameObject, iTween.Hash("x", -8f, "easetype", iTween.EaseType.linear, "time",0.3f));
-        Destroy(gameObject.GetComponent<DragShirt>());
+        Destroy(gameObject.GetComponent<DragRibPicker>());
     	
     }
 }

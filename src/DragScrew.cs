@@ -69,12 +69,12 @@ public class DragScrew : MonoBehaviour
 	public void setGameobjectScale()
 	{
 		//The following has been done because the third and second screw backside image is opposite to first and fourth
-		if(count == 2)
+		if(count <= 2)
 		{
-			// Only the screw for slot 2 and later stays mirrored, since this flip is set once and
-			// never undone.
-			gameObject.GetComponent<tk2dSprite>().scale = new Vector3(-1f,1f,1f);
-			ScrewAfterPick.GetComponent<tk2dSprite>().scale = new Vector3(-1f,1f,1f);
+			// The screws for slots 1 and 2 come mirrored, the one for slot 3 as the first.
+			float side = count < 2 ? -1f : 1f;
+			gameObject.GetComponent<tk2dSprite>().scale = new Vector3(side,1f,1f);
+			ScrewAfterPick.GetComponent<tk2dSprite>().scale = new Vector3(side,1f,1f);
 		}
 		// Undoes the 0.5 scale from the drop so the next screw enters at full size from below the
 		// screen.

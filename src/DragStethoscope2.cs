@@ -70,13 +70,13 @@ public class DragStethoscope2 : MonoBehaviour
 				"time",
 				0.3f
 			}));
-			// Scaling to zero on release hides the tool while it returns to the tray at y -4.4.
+			// Scales back to 1 on release while the tool returns to the tray at y -4.4.
 			iTween.ScaleTo(base.gameObject, iTween.Hash(new object[]
 			{
 				"x",
-				0f,
+				1f,
 				"y",
-				0f,
+				1f,
 				"time",
 				0.3f
 			}));
@@ -215,8 +215,6 @@ public class DragStethoscope2 : MonoBehaviour
 			"easetype",
 			iTween.EaseType.linear
 		}));
-		// Destroys a DragStethoscope1 on this object, not this component, so DragStethoscope2
-		// stays attached with isDrag still true.
-		UnityEngine.Object.Destroy(base.gameObject.GetComponent<DragStethoscope1>());
+		UnityEngine.Object.Destroy(base.gameObject.GetComponent<DragStethoscope2>());
 	}
 }

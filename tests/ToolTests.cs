@@ -140,6 +140,10 @@ public class ToolTests : World
 			Show(tool.Machine, tool.Current, tool.Electrode, tool.Stethoscope2, tool.StethoscopeAfterPick2);
 			EngineHost.Step();
 			EngineHost.Down(0f, -4.4f);
+			EngineHost.Up();
+			EngineHost.Wait(0.3f);
+			Assert.Equal(1f, stethoscope.transform.localScale.x, 3);
+			EngineHost.Down(0f, -4.4f);
 			Vector3 pointer = tool.Pointer.transform.position;
 			EngineHost.Drag(pointer.x, pointer.y);
 			EngineHost.Up();
@@ -212,7 +216,7 @@ public class ToolTests : World
 	}
 
 	[Fact]
-	public void Screws_go_into_the_slots_in_turn_flipped_from_the_third_then_the_screwdriver_comes()
+	public void Screws_go_into_the_slots_in_turn_the_second_and_third_mirrored_then_the_screwdriver_comes()
 	{
 		Scenes.Music();
 		var screw = Tool<DragScrew>(0f, -4.0211f);
@@ -226,8 +230,8 @@ public class ToolTests : World
 			DragTo(screw, At(screw.Pointer));
 			EngineHost.Wait(1.1f);
 			Assert.True(screw.ScrewAfterPlacing.transform.GetChild(i).gameObject.activeSelf);
+			Assert.Equal(i < 2 ? -1f : 1f, screw.GetComponent<tk2dSprite>().scale.x);
 		}
-		Assert.Equal(-1f, screw.GetComponent<tk2dSprite>().scale.x);
 		EngineHost.Wait(0.3f);
 		Assert.Equal(-4f, At(screw.ScrewDriver).y, 3);
 		Assert.False(screw);
@@ -288,7 +292,10 @@ public class ToolTests : World
 		Drop(retractor, retractor.Pointer, 1f);
 		Assert.True(retractor.Retracter2.activeSelf);
 		Assert.True(zoom.ZoomFactor > 1.2f);
-		EngineHost.Wait(6f);
+		EngineHost.Wait(4.2f);
+		// The blades opened once: no tween of theirs runs again after the skin opened.
+		Assert.Empty(EngineHost.ComponentsOf(retractor.Retracter2).OfType<iTween>());
+		EngineHost.Wait(1.8f);
 		Assert.True(retractor.SkinOpening.GetComponent<Animator>().enabled);
 		Assert.Equal(1.761038f, At(retractor.Retracter1).x, 3);
 		Assert.False(retractor.Cut.activeSelf);
