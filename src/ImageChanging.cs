@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Flips between this object's mesh and afterObject's mesh every 0.5 seconds while enabled.
-/// Disabling sets the stop flag, so the next scheduled call ends the loop.
+/// Disabling sets the stop flag and cancels the next scheduled call, so the loop ends.
 /// </summary>
 public class ImageChanging : MonoBehaviour {
 
@@ -39,6 +39,7 @@ public class ImageChanging : MonoBehaviour {
     void OnDisable()
     {
         StopChangingImage = true;
+        CancelInvoke();
     }
 
 }

@@ -24,23 +24,22 @@ public class moveTo : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// MoveBy treats x and y as offsets, so the "frozen" axis here still moves by the object's
-		// current world coordinate rather than staying put.
+		// MoveBy treats x and y as offsets, so the frozen axis is given an offset of 0.
 		if(MoveByFlag)
 		{
 			if(freezYpos)
-				iTween.MoveBy(gameObject,iTween.Hash("x",xPos,"y",gameObject.transform.position.y,"time",time,"easeType",iTween.EaseType.linear));
+				iTween.MoveBy(gameObject,iTween.Hash("x",xPos,"y",0f,"time",time,"easeType",iTween.EaseType.linear));
 			else if(freezXpos)
-				iTween.MoveBy(gameObject,iTween.Hash("x",gameObject.transform.position.x,"y",yPos,"time",time,"easeType",iTween.EaseType.linear));
+				iTween.MoveBy(gameObject,iTween.Hash("x",0f,"y",yPos,"time",time,"easeType",iTween.EaseType.linear));
 			else
 				iTween.MoveBy(gameObject,iTween.Hash("x",xPos,"y",yPos,"time",time,"easeType",iTween.EaseType.linear));
 		}
 		else if(MoveByFlagInLoop)
 		{
 			if(freezYpos)
-				iTween.MoveBy(gameObject,iTween.Hash("x",xPos,"y",gameObject.transform.position.y,"time",time,"easeType",iTween.EaseType.linear,"loopType",iTween.LoopType.pingPong));
+				iTween.MoveBy(gameObject,iTween.Hash("x",xPos,"y",0f,"time",time,"easeType",iTween.EaseType.linear,"loopType",iTween.LoopType.pingPong));
 			else if(freezXpos)
-				iTween.MoveBy(gameObject,iTween.Hash("x",gameObject.transform.position.x,"y",yPos,"time",time,"easeType",iTween.EaseType.linear,"loopType",iTween.LoopType.pingPong));
+				iTween.MoveBy(gameObject,iTween.Hash("x",0f,"y",yPos,"time",time,"easeType",iTween.EaseType.linear,"loopType",iTween.LoopType.pingPong));
 			else
 				iTween.MoveBy(gameObject,iTween.Hash("x",xPos,"y",yPos,"time",time,"easeType",iTween.EaseType.linear,"loopType",iTween.LoopType.pingPong));
 		}

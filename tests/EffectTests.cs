@@ -10,9 +10,9 @@ public class EffectTests : World
 	public void Movers_scalers_and_turners_tween_their_objects_as_set()
 	{
 		var moveBy = Tool<moveTo>(1f, 1f);
-		moveBy.MoveByFlag = true;
+		moveBy.MoveByFlag = moveBy.freezYpos = true;
 		var loopBy = Tool<moveTo>(1f, 1f);
-		loopBy.MoveByFlagInLoop = true;
+		loopBy.MoveByFlagInLoop = loopBy.freezXpos = true;
 		var loopTo = Tool<moveTo>(1f, 1f);
 		loopTo.MoveToFlagInLoop = true;
 		var to = Tool<moveTo>(1f, 1f);
@@ -42,8 +42,8 @@ public class EffectTests : World
 		Assert.Equal(15f, At(fromRight).x);
 		Assert.Equal(7f, At(dropDown).y);
 		EngineHost.Wait(1.02f);
-		Assert.Equal("(3, 0, 0)", At(moveBy).ToString());
-		Assert.Equal("(3, 0, 0)", At(loopBy).ToString());
+		Assert.Equal("(3, 1, 0)", At(moveBy).ToString());
+		Assert.Equal("(1, 0, 0)", At(loopBy).ToString());
 		Assert.Equal("(2, -1, 0)", At(loopTo).ToString());
 		Assert.Equal("(2, -1, 0)", At(to).ToString());
 		Assert.Equal(2f, pulseBy.transform.localScale.x, 2);
@@ -57,7 +57,7 @@ public class EffectTests : World
 		EngineHost.Wait(1f);
 		Assert.Equal("(1, 1, 0)", At(loopBy).ToString());
 		Assert.Equal("(1, 1, 0)", At(loopTo).ToString());
-		Assert.Equal("(3, 0, 0)", At(moveBy).ToString());
+		Assert.Equal("(3, 1, 0)", At(moveBy).ToString());
 		Assert.Equal(1f, pulseBy.transform.localScale.x, 2);
 		Assert.Equal(2f, once.transform.localScale.x, 2);
 		Assert.Equal(1f, pulse.transform.localScale.x, 2);
