@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -34,17 +33,17 @@ public class DragStethoscope2 : MonoBehaviour
 	{
 		// Once isDrag is set the tool has reached its target, so further presses and releases are
 		// ignored.
-		if (!this.isDrag)
+		if (!isDrag)
 		{
-			this.ToolParticle.SetActive(false);
-			this.screenPoint = Camera.main.WorldToScreenPoint(base.gameObject.transform.position);
+			ToolParticle.SetActive(false);
+			screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
 			// Offset keeps the grab point under the cursor instead of snapping the pivot to it.
-			this.offset = base.gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f));
-			this.Pointer.transform.position = new Vector3(0.6686892f, -0.7871631f, -0.85f);
-			base.gameObject.GetComponent<MeshRenderer>().enabled = false;
-			this.StethoscopeAfterPick.SetActive(true);
-			base.gameObject.GetComponent<Animator>().enabled = false;
-			iTween.ScaleTo(base.gameObject, iTween.Hash(new object[]
+			offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f));
+			Pointer.transform.position = new Vector3(0.6686892f, -0.7871631f, -0.85f);
+			gameObject.GetComponent<MeshRenderer>().enabled = false;
+			StethoscopeAfterPick.SetActive(true);
+			gameObject.GetComponent<Animator>().enabled = false;
+			iTween.ScaleTo(gameObject, iTween.Hash(new object[]
 			{
 				"x",
 				1.2f,
@@ -53,15 +52,15 @@ public class DragStethoscope2 : MonoBehaviour
 				"time",
 				0.3f
 			}));
-			this.Pointer.SetActive(true);
+			Pointer.SetActive(true);
 		}
 	}
 
 	private void OnMouseUp()
 	{
-		if (!this.isDrag)
+		if (!isDrag)
 		{
-			iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
+			iTween.MoveTo(gameObject, iTween.Hash(new object[]
 			{
 				"x",
 				0f,
@@ -71,7 +70,7 @@ public class DragStethoscope2 : MonoBehaviour
 				0.3f
 			}));
 			// Scales back to 1 on release while the tool returns to the tray at y -4.4.
-			iTween.ScaleTo(base.gameObject, iTween.Hash(new object[]
+			iTween.ScaleTo(gameObject, iTween.Hash(new object[]
 			{
 				"x",
 				1f,
@@ -80,10 +79,10 @@ public class DragStethoscope2 : MonoBehaviour
 				"time",
 				0.3f
 			}));
-			base.gameObject.GetComponent<MeshRenderer>().enabled = true;
-			this.StethoscopeAfterPick.SetActive(false);
-			base.gameObject.GetComponent<Animator>().enabled = true;
-			this.Pointer.SetActive(false);
+			gameObject.GetComponent<MeshRenderer>().enabled = true;
+			StethoscopeAfterPick.SetActive(false);
+			gameObject.GetComponent<Animator>().enabled = true;
+			Pointer.SetActive(false);
 		}
 	}
 
@@ -91,11 +90,11 @@ public class DragStethoscope2 : MonoBehaviour
 	{
 		if (!GameManager.Instance.isMute)
 		{
-			base.gameObject.GetComponent<AudioSource>().enabled = true;
+			gameObject.GetComponent<AudioSource>().enabled = true;
 		}
 		// After this tween finishes, RemoveEcgMachine runs, which in turn leads to onComplete, so
 		// Current has to reach x 7.13.
-		iTween.MoveTo(this.Current, iTween.Hash(new object[]
+		iTween.MoveTo(Current, iTween.Hash(new object[]
 		{
 			"x",
 			7.13f,
@@ -104,7 +103,7 @@ public class DragStethoscope2 : MonoBehaviour
 			"easetype",
 			iTween.EaseType.linear,
 			"oncompleteTarget",
-			base.gameObject,
+			gameObject,
 			"oncomplete",
 			"RemoveEcgMachine"
 		}));
@@ -116,7 +115,7 @@ public class DragStethoscope2 : MonoBehaviour
 	/// </summary>
 	public void RemoveEcgMachine()
 	{
-		iTween.MoveTo(this.Machine, iTween.Hash(new object[]
+		iTween.MoveTo(Machine, iTween.Hash(new object[]
 		{
 			"x",
 			-4.85f,
@@ -125,11 +124,11 @@ public class DragStethoscope2 : MonoBehaviour
 			"easetype",
 			iTween.EaseType.linear,
 			"oncompleteTarget",
-			base.gameObject,
+			gameObject,
 			"oncomplete",
 			"onComplete"
 		}));
-		iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
+		iTween.MoveTo(gameObject, iTween.Hash(new object[]
 		{
 			"x",
 			-8f,
@@ -138,7 +137,7 @@ public class DragStethoscope2 : MonoBehaviour
 			"easetype",
 			iTween.EaseType.linear
 		}));
-		iTween.MoveTo(this.Stethoscope2, iTween.Hash(new object[]
+		iTween.MoveTo(Stethoscope2, iTween.Hash(new object[]
 		{
 			"x",
 			-8f,
@@ -151,32 +150,32 @@ public class DragStethoscope2 : MonoBehaviour
 
 	private void OnMouseDrag()
 	{
-		if (this.isDrag)
+		if (isDrag)
 		{
 			return;
 		}
-		Vector3 position = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f);
-		Vector3 position2 = Camera.main.ScreenToWorldPoint(position) + this.offset;
-		base.transform.position = position2;
+		Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f);
+		Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
+		transform.position = curPosition;
 		// A hit is tested on every drag frame; isDrag set at the end stops the following frames
 		// from starting the tweens again.
-		if (base.gameObject.GetComponent<BoxCollider>().bounds.Intersects(this.Pointer.GetComponent<BoxCollider>().bounds))
+		if (gameObject.GetComponent<BoxCollider>().bounds.Intersects(Pointer.GetComponent<BoxCollider>().bounds))
 		{
-			this.Pointer.SetActive(false);
-			iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
+			Pointer.SetActive(false);
+			iTween.MoveTo(gameObject, iTween.Hash(new object[]
 			{
 				"x",
-				this.Pointer.transform.position.x - 0.4f,
+				Pointer.transform.position.x - 0.4f,
 				"y",
-				this.Pointer.transform.position.y - 0.4f,
+				Pointer.transform.position.y - 0.4f,
 				"time",
 				0.3f
 			}));
 			// The machine chain starts only when StethoscopeAfterPick2 is already active;
 			// otherwise the tool stays parked with no completion.
-			if (this.StethoscopeAfterPick2.activeSelf)
+			if (StethoscopeAfterPick2.activeSelf)
 			{
-				iTween.MoveTo(this.Machine, iTween.Hash(new object[]
+				iTween.MoveTo(Machine, iTween.Hash(new object[]
 				{
 					"x",
 					-1.929748f,
@@ -185,12 +184,12 @@ public class DragStethoscope2 : MonoBehaviour
 					"easetype",
 					iTween.EaseType.linear,
 					"oncompleteTarget",
-					base.gameObject,
+					gameObject,
 					"oncomplete",
 					"ShowCurrentAnim"
 				}));
 			}
-			this.isDrag = true;
+			isDrag = true;
 		}
 	}
 
@@ -204,9 +203,9 @@ public class DragStethoscope2 : MonoBehaviour
 		{
 			SoundEffectHelper.Instance.ToolCompletionSound();
 		}
-		base.gameObject.GetComponent<AudioSource>().enabled = false;
-		this.ToolParticle.SetActive(true);
-		iTween.MoveTo(this.Electrode, iTween.Hash(new object[]
+		gameObject.GetComponent<AudioSource>().enabled = false;
+		ToolParticle.SetActive(true);
+		iTween.MoveTo(Electrode, iTween.Hash(new object[]
 		{
 			"x",
 			0f,
@@ -215,6 +214,6 @@ public class DragStethoscope2 : MonoBehaviour
 			"easetype",
 			iTween.EaseType.linear
 		}));
-		UnityEngine.Object.Destroy(base.gameObject.GetComponent<DragStethoscope2>());
+		Destroy(gameObject.GetComponent<DragStethoscope2>());
 	}
 }

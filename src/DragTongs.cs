@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -40,24 +39,24 @@ public class DragTongs : MonoBehaviour
 
 	private void OnMouseDown()
 	{
-		if (!this.isDrag)
+		if (!isDrag)
 		{
-			this.screenPoint = Camera.main.WorldToScreenPoint(base.gameObject.transform.position);
-			this.offset = base.gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f));
+			screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
+			offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f));
 			// Pointer marks where the bone is, so it is moved there on each press.
-			this.Pointer.transform.position = this.BoneToExtract.transform.position;
-			base.gameObject.GetComponent<MeshRenderer>().enabled = false;
-			this.TongsAfterPick.SetActive(true);
-			base.gameObject.GetComponent<Animator>().enabled = false;
-			this.Pointer.SetActive(true);
+			Pointer.transform.position = BoneToExtract.transform.position;
+			gameObject.GetComponent<MeshRenderer>().enabled = false;
+			TongsAfterPick.SetActive(true);
+			gameObject.GetComponent<Animator>().enabled = false;
+			Pointer.SetActive(true);
 		}
 	}
 
 	private void OnMouseUp()
 	{
-		if (!this.isDrag)
+		if (!isDrag)
 		{
-			iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
+			iTween.MoveTo(gameObject, iTween.Hash(new object[]
 			{
 				"x",
 				0f,
@@ -66,16 +65,16 @@ public class DragTongs : MonoBehaviour
 				"time",
 				0.3f
 			}));
-			base.gameObject.GetComponent<MeshRenderer>().enabled = true;
-			this.TongsAfterPick.SetActive(false);
-			base.gameObject.GetComponent<Animator>().enabled = true;
-			this.Pointer.SetActive(false);
+			gameObject.GetComponent<MeshRenderer>().enabled = true;
+			TongsAfterPick.SetActive(false);
+			gameObject.GetComponent<Animator>().enabled = true;
+			Pointer.SetActive(false);
 		}
 	}
 
 	public void GoBackToPosition()
 	{
-		iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
+		iTween.MoveTo(gameObject, iTween.Hash(new object[]
 		{
 			"x",
 			-8f,
@@ -84,7 +83,7 @@ public class DragTongs : MonoBehaviour
 			"easetype",
 			iTween.EaseType.linear,
 			"oncompletetarget",
-			base.gameObject,
+			gameObject,
 			"oncomplete",
 			"onComplete"
 		}));
@@ -92,27 +91,27 @@ public class DragTongs : MonoBehaviour
 
 	private void OnMouseDrag()
 	{
-		if (this.isDrag)
+		if (isDrag)
 		{
 			return;
 		}
-		Vector3 position = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f);
-		Vector3 position2 = Camera.main.ScreenToWorldPoint(position) + this.offset;
-		base.transform.position = position2;
+		Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f);
+		Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
+		transform.position = curPosition;
 		// The hit is tested against the bone itself, not Pointer, so hiding the bone inside this
 		// block is needed to stop a second hit.
-		if (base.gameObject.GetComponent<BoxCollider>().bounds.Intersects(this.BoneToExtract.GetComponent<BoxCollider>().bounds))
+		if (gameObject.GetComponent<BoxCollider>().bounds.Intersects(BoneToExtract.GetComponent<BoxCollider>().bounds))
 		{
-			this.BoneToExtract.SetActive(false);
-			this.TongsAfterPick.SetActive(false);
-			this.TongsWithBone.SetActive(true);
+			BoneToExtract.SetActive(false);
+			TongsAfterPick.SetActive(false);
+			TongsWithBone.SetActive(true);
 			if (!GameManager.Instance.isMute)
 			{
 				SoundEffectHelper.Instance.ToolPickerSound();
 			}
 			// The ping-pong wobble never ends on its own; it runs until this component is
 			// destroyed.
-			iTween.RotateTo(base.gameObject, iTween.Hash(new object[]
+			iTween.RotateTo(gameObject, iTween.Hash(new object[]
 			{
 				"z",
 				5,
@@ -123,7 +122,7 @@ public class DragTongs : MonoBehaviour
 				"looptype",
 				iTween.LoopType.pingPong
 			}));
-			iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
+			iTween.MoveTo(gameObject, iTween.Hash(new object[]
 			{
 				"x",
 				0.9231087f,
@@ -136,7 +135,7 @@ public class DragTongs : MonoBehaviour
 			}));
 			// The tray tween drives completion: after 2 seconds GoBackToPosition runs, then
 			// onComplete.
-			iTween.MoveTo(this.Tray, iTween.Hash(new object[]
+			iTween.MoveTo(Tray, iTween.Hash(new object[]
 			{
 				"x",
 				0f,
@@ -147,12 +146,12 @@ public class DragTongs : MonoBehaviour
 				"easetype",
 				iTween.EaseType.linear,
 				"oncompletetarget",
-				base.gameObject,
+				gameObject,
 				"oncomplete",
 				"GoBackToPosition"
 			}));
-			this.Pointer.SetActive(false);
-			this.isDrag = true;
+			Pointer.SetActive(false);
+			isDrag = true;
 		}
 	}
 
@@ -162,8 +161,8 @@ public class DragTongs : MonoBehaviour
 		{
 			SoundEffectHelper.Instance.ToolCompletionSound();
 		}
-		this.Toolparticle.SetActive(true);
-		iTween.MoveTo(this.FusionBone, iTween.Hash(new object[]
+		Toolparticle.SetActive(true);
+		iTween.MoveTo(FusionBone, iTween.Hash(new object[]
 		{
 			"y",
 			-4f,
@@ -171,6 +170,6 @@ public class DragTongs : MonoBehaviour
 			0.3f
 		}));
 		// Removing this script stops further dragging once the step is done.
-		UnityEngine.Object.Destroy(base.gameObject.GetComponent<DragTongs>());
+		Destroy(gameObject.GetComponent<DragTongs>());
 	}
 }

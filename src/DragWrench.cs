@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -41,14 +40,14 @@ public class DragWrench : MonoBehaviour
 	{
 		// iscollide blocks input from the moment a screw is hit until OpenDrag runs after the
 		// return tween.
-		if (!this.iscollide)
+		if (!iscollide)
 		{
-			this.ToolParticle.SetActive(false);
-			this.isDrag = false;
-			this.screenPoint = Camera.main.WorldToScreenPoint(base.gameObject.transform.position);
-			this.offset = base.gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f));
-			base.gameObject.GetComponent<Animator>().enabled = false;
-			iTween.ScaleTo(base.gameObject, iTween.Hash(new object[]
+			ToolParticle.SetActive(false);
+			isDrag = false;
+			screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
+			offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f));
+			gameObject.GetComponent<Animator>().enabled = false;
+			iTween.ScaleTo(gameObject, iTween.Hash(new object[]
 			{
 				"x",
 				1.2f,
@@ -58,20 +57,20 @@ public class DragWrench : MonoBehaviour
 				0.3f
 			}));
 			// ScrewAfterPlacing needs a child at index count; count goes 0..4 for five screws.
-			this.Pointer.transform.position = this.ScrewAfterPlacing.transform.GetChild(this.count).gameObject.transform.position;
-			this.Pointer.SetActive(true);
+			Pointer.transform.position = ScrewAfterPlacing.transform.GetChild(count).gameObject.transform.position;
+			Pointer.SetActive(true);
 		}
 	}
 
 	public void GoBackToPosition()
 	{
-		base.gameObject.GetComponent<MeshRenderer>().enabled = true;
-		this.WrenchAfterPick.SetActive(false);
+		gameObject.GetComponent<MeshRenderer>().enabled = true;
+		WrenchAfterPick.SetActive(false);
 		// OpenDrag has not yet incremented count here, so the fifth screw arrives with count 4 and
 		// sends the wrench off to onComplete instead of back to the tray.
-		if (this.count < 4)
+		if (count < 4)
 		{
-			iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
+			iTween.MoveTo(gameObject, iTween.Hash(new object[]
 			{
 				"x",
 				0f,
@@ -80,14 +79,14 @@ public class DragWrench : MonoBehaviour
 				"time",
 				0.3f,
 				"oncompletetarget",
-				base.gameObject,
+				gameObject,
 				"oncomplete",
 				"OpenDrag"
 			}));
 		}
 		else
 		{
-			iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
+			iTween.MoveTo(gameObject, iTween.Hash(new object[]
 			{
 				"x",
 				-8f,
@@ -96,12 +95,12 @@ public class DragWrench : MonoBehaviour
 				"easetype",
 				iTween.EaseType.linear,
 				"oncompletetarget",
-				base.gameObject,
+				gameObject,
 				"oncomplete",
 				"onComplete"
 			}));
 		}
-		base.gameObject.GetComponent<Animator>().enabled = true;
+		gameObject.GetComponent<Animator>().enabled = true;
 	}
 
 	/// <summary>
@@ -110,15 +109,15 @@ public class DragWrench : MonoBehaviour
 	/// </summary>
 	public void OpenDrag()
 	{
-		this.iscollide = false;
-		this.count++;
+		iscollide = false;
+		count++;
 	}
 
 	private void OnMouseUp()
 	{
-		if (!this.iscollide)
+		if (!iscollide)
 		{
-			iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
+			iTween.MoveTo(gameObject, iTween.Hash(new object[]
 			{
 				"x",
 				0f,
@@ -127,7 +126,7 @@ public class DragWrench : MonoBehaviour
 				"time",
 				0.3f
 			}));
-			iTween.ScaleTo(base.gameObject, iTween.Hash(new object[]
+			iTween.ScaleTo(gameObject, iTween.Hash(new object[]
 			{
 				"x",
 				1f,
@@ -136,38 +135,38 @@ public class DragWrench : MonoBehaviour
 				"time",
 				0.3f
 			}));
-			base.gameObject.GetComponent<MeshRenderer>().enabled = true;
-			base.gameObject.GetComponent<Animator>().enabled = true;
-			this.Pointer.SetActive(false);
+			gameObject.GetComponent<MeshRenderer>().enabled = true;
+			gameObject.GetComponent<Animator>().enabled = true;
+			Pointer.SetActive(false);
 		}
 	}
 
 	private void OnMouseDrag()
 	{
-		if (this.isDrag)
+		if (isDrag)
 		{
 			return;
 		}
-		Vector3 position = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f);
-		Vector3 position2 = Camera.main.ScreenToWorldPoint(position) + this.offset;
-		base.transform.position = position2;
+		Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f);
+		Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
+		transform.position = curPosition;
 		// ScrewAfterPlacing and ScrewAfterTightening are both indexed by count, so their children
 		// must line up in the same order.
-		if (base.gameObject.GetComponent<BoxCollider>().bounds.Intersects(this.ScrewAfterPlacing.transform.GetChild(this.count).GetComponent<BoxCollider>().bounds))
+		if (gameObject.GetComponent<BoxCollider>().bounds.Intersects(ScrewAfterPlacing.transform.GetChild(count).GetComponent<BoxCollider>().bounds))
 		{
-			base.gameObject.GetComponent<MeshRenderer>().enabled = false;
-			this.WrenchAfterPick.transform.position = this.ScrewAfterTightening.transform.GetChild(this.count).gameObject.transform.position;
-			base.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-			this.WrenchAfterPick.SetActive(true);
+			gameObject.GetComponent<MeshRenderer>().enabled = false;
+			WrenchAfterPick.transform.position = ScrewAfterTightening.transform.GetChild(count).gameObject.transform.position;
+			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+			WrenchAfterPick.SetActive(true);
 			// Gives the tightening visual 1.5 s before the wrench returns.
-			base.Invoke("GoBackToPosition", 1.5f);
+			Invoke("GoBackToPosition", 1.5f);
 			if (!GameManager.Instance.isMute)
 			{
 				SoundEffectHelper.Instance.ToolPickerSound();
 			}
-			this.Pointer.SetActive(false);
-			this.isDrag = true;
-			this.iscollide = true;
+			Pointer.SetActive(false);
+			isDrag = true;
+			iscollide = true;
 		}
 	}
 
@@ -177,9 +176,9 @@ public class DragWrench : MonoBehaviour
 		{
 			SoundEffectHelper.Instance.ToolCompletionSound();
 		}
-		this.ToolParticle.SetActive(true);
-		this.RetracterPointer.SetActive(true);
-		this.Retracter1.GetComponent<tk2dButton>().enabled = true;
-		UnityEngine.Object.Destroy(base.gameObject.GetComponent<DragWrench>());
+		ToolParticle.SetActive(true);
+		RetracterPointer.SetActive(true);
+		Retracter1.GetComponent<tk2dButton>().enabled = true;
+		Destroy(gameObject.GetComponent<DragWrench>());
 	}
 }

@@ -9,21 +9,21 @@ public class DropDownThenAnnimate : MonoBehaviour
 
 	private void Start()
 	{
-		this.StartPosition = base.gameObject.transform.position;
+		StartPosition = gameObject.transform.position;
 		// Z is forced to 0 here even if the placed position had another depth.
-		base.gameObject.transform.position = new Vector3(this.StartPosition.x, 7f, 0f);
-		iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
+		gameObject.transform.position = new Vector3(StartPosition.x, 7f, 0f);
+		iTween.MoveTo(gameObject, iTween.Hash(new object[]
 		{
 			"x",
-			this.StartPosition.x,
+			StartPosition.x,
 			"y",
-			this.StartPosition.y,
+			StartPosition.y,
 			"time",
 			1f,
 			"easetype",
 			iTween.EaseType.linear,
 			"oncompletetarget",
-			base.gameObject,
+			gameObject,
 			"oncomplete",
 			"ScalingObject"
 		}));
@@ -31,7 +31,7 @@ public class DropDownThenAnnimate : MonoBehaviour
 
 	public void ScalingObject()
 	{
-		iTween.ScaleTo(base.gameObject, iTween.Hash(new object[]
+		iTween.ScaleTo(gameObject, iTween.Hash(new object[]
 		{
 			"x",
 			0.9f,

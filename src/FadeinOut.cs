@@ -16,23 +16,23 @@ public class FadeinOut : MonoBehaviour
 
 	private void Update()
 	{
-		if (this.isFadein)
+		if (isFadein)
 		{
 			// RGB is reset to white on every frame, so any tint set in the editor is lost.
-			base.gameObject.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, base.gameObject.GetComponent<tk2dSprite>().color.a - 0.01f);
-			if ((double)base.gameObject.GetComponent<tk2dSprite>().color.a < 0.01)
+			gameObject.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, gameObject.GetComponent<tk2dSprite>().color.a - 0.01f);
+			if (gameObject.GetComponent<tk2dSprite>().color.a < 0.01)
 			{
-				this.isFadein = false;
-				this.isFadeOut = true;
+				isFadein = false;
+				isFadeOut = true;
 			}
 		}
-		if (this.isFadeOut)
+		if (isFadeOut)
 		{
-			base.gameObject.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, base.gameObject.GetComponent<tk2dSprite>().color.a + 0.01f);
-			if ((double)base.gameObject.GetComponent<tk2dSprite>().color.a > 0.99)
+			gameObject.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, gameObject.GetComponent<tk2dSprite>().color.a + 0.01f);
+			if (gameObject.GetComponent<tk2dSprite>().color.a > 0.99)
 			{
-				this.isFadein = true;
-				this.isFadeOut = false;
+				isFadein = true;
+				isFadeOut = false;
 			}
 		}
 	}

@@ -47,11 +47,11 @@ public class GameManager
 		get
 		{
 			// Not thread-safe; this assumes access only from Unity's main thread.
-			if (GameManager.instance == null)
+			if (instance == null)
 			{
-				GameManager.instance = new GameManager();
+				instance = new GameManager();
 			}
-			return GameManager.instance;
+			return instance;
 		}
 	}
 }

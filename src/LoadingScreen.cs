@@ -7,7 +7,7 @@ public class LoadingScreen : MonoBehaviour
 {
 	private void Start()
 	{
-		iTween.ScaleTo(base.gameObject.transform.GetChild(0).gameObject, iTween.Hash(new object[]
+		iTween.ScaleTo(gameObject.transform.GetChild(0).gameObject, iTween.Hash(new object[]
 		{
 			"x",
 			1,
@@ -16,7 +16,7 @@ public class LoadingScreen : MonoBehaviour
 			"easetype",
 			iTween.EaseType.linear,
 			"oncompletetarget",
-			base.gameObject,
+			gameObject,
 			"oncomplete",
 			"SetLoadingFalse"
 		}));
@@ -24,6 +24,6 @@ public class LoadingScreen : MonoBehaviour
 
 	public void SetLoadingFalse()
 	{
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 }

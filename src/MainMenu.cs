@@ -22,7 +22,7 @@ public class MainMenu : MonoBehaviour
 	{
 		// Needs a persistent object named "Music" with an AudioSource; mute handling below uses
 		// it.
-		this.Music = GameObject.Find("Music");
+		Music = GameObject.Find("Music");
 		RALNELOR.Instance.ShowCustomMoreFun();
 		RALNELOR.Instance.LogEvent("Scene_1");
 		// isShowAd is false only on the first entry, so the interstitial is skipped on first
@@ -37,17 +37,17 @@ public class MainMenu : MonoBehaviour
 		// loads.
 		if (GameManager.Instance.isMute)
 		{
-			this.Music.GetComponent<AudioSource>().mute = true;
-			this.SoundOnButton.gameObject.SetActive(false);
-			this.SoundOffButton.gameObject.SetActive(true);
+			Music.GetComponent<AudioSource>().mute = true;
+			SoundOnButton.gameObject.SetActive(false);
+			SoundOffButton.gameObject.SetActive(true);
 		}
 		else
 		{
 			GameObject.Find("Music").GetComponent<AudioSource>().mute = false;
-			this.SoundOnButton.gameObject.SetActive(true);
-			this.SoundOffButton.gameObject.SetActive(false);
+			SoundOnButton.gameObject.SetActive(true);
+			SoundOffButton.gameObject.SetActive(false);
 		}
-		iTween.MoveTo(this.Logo, iTween.Hash(new object[]
+		iTween.MoveTo(Logo, iTween.Hash(new object[]
 		{
 			"y",
 			2.86f,
@@ -58,7 +58,7 @@ public class MainMenu : MonoBehaviour
 		}));
 		// Its completion calls MoveLogo, which slides in the second button, so the buttons come in
 		// one after another.
-		iTween.MoveTo(this.XrayMachine, iTween.Hash(new object[]
+		iTween.MoveTo(XrayMachine, iTween.Hash(new object[]
 		{
 			"x",
 			-2.070166f,
@@ -69,11 +69,11 @@ public class MainMenu : MonoBehaviour
 			"easetype",
 			iTween.EaseType.linear,
 			"oncompletetarget",
-			base.gameObject,
+			gameObject,
 			"oncomplete",
 			"MoveLogo"
 		}));
-		iTween.MoveTo(this.Buttons.transform.GetChild(0).gameObject, iTween.Hash(new object[]
+		iTween.MoveTo(Buttons.transform.GetChild(0).gameObject, iTween.Hash(new object[]
 		{
 			"x",
 			2.143902f,
@@ -88,25 +88,25 @@ public class MainMenu : MonoBehaviour
 	{
 		// The AudioSource mute state, not isMute, decides the toggle direction; the two are kept
 		// equal here.
-		if (!this.Music.GetComponent<AudioSource>().mute)
+		if (!Music.GetComponent<AudioSource>().mute)
 		{
-			this.Music.GetComponent<AudioSource>().mute = true;
+			Music.GetComponent<AudioSource>().mute = true;
 			GameManager.Instance.isMute = true;
-			this.SoundOnButton.gameObject.SetActive(false);
-			this.SoundOffButton.gameObject.SetActive(true);
+			SoundOnButton.gameObject.SetActive(false);
+			SoundOffButton.gameObject.SetActive(true);
 		}
 		else
 		{
-			this.Music.GetComponent<AudioSource>().mute = false;
+			Music.GetComponent<AudioSource>().mute = false;
 			GameManager.Instance.isMute = false;
-			this.SoundOffButton.gameObject.SetActive(false);
-			this.SoundOnButton.gameObject.SetActive(true);
+			SoundOffButton.gameObject.SetActive(false);
+			SoundOnButton.gameObject.SetActive(true);
 		}
 	}
 
 	public void MoveLogo()
 	{
-		iTween.MoveTo(this.Buttons.transform.GetChild(1).gameObject, iTween.Hash(new object[]
+		iTween.MoveTo(Buttons.transform.GetChild(1).gameObject, iTween.Hash(new object[]
 		{
 			"y",
 			-1.75f,
@@ -143,13 +143,13 @@ public class MainMenu : MonoBehaviour
 		// Escape toggles the exit confirmation rather than quitting at once.
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
-			if (!this.ExitScreen.activeSelf)
+			if (!ExitScreen.activeSelf)
 			{
-				this.ExitScreen.SetActive(true);
+				ExitScreen.SetActive(true);
 			}
 			else
 			{
-				this.ExitScreen.SetActive(false);
+				ExitScreen.SetActive(false);
 			}
 		}
 	}

@@ -9,20 +9,20 @@ public class MoveFromRightThenAnnimate : MonoBehaviour
 
 	private void Start()
 	{
-		this.StartPosition = base.gameObject.transform.position;
-		base.gameObject.transform.position = new Vector3(15f, this.StartPosition.y, 0f);
-		iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
+		StartPosition = gameObject.transform.position;
+		gameObject.transform.position = new Vector3(15f, StartPosition.y, 0f);
+		iTween.MoveTo(gameObject, iTween.Hash(new object[]
 		{
 			"x",
-			this.StartPosition.x,
+			StartPosition.x,
 			"y",
-			this.StartPosition.y,
+			StartPosition.y,
 			"time",
 			0.7f,
 			"easetype",
 			iTween.EaseType.linear,
 			"oncompletetarget",
-			base.gameObject,
+			gameObject,
 			"oncomplete",
 			"ScalingObject"
 		}));
@@ -30,7 +30,7 @@ public class MoveFromRightThenAnnimate : MonoBehaviour
 
 	public void ScalingObject()
 	{
-		iTween.ScaleTo(base.gameObject, iTween.Hash(new object[]
+		iTween.ScaleTo(gameObject, iTween.Hash(new object[]
 		{
 			"x",
 			0.9f,

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -10,20 +9,20 @@ public class MusicControllar : MonoBehaviour
 
 	private void Awake()
 	{
-		this.InstantiateController();
+		InstantiateController();
 	}
 
 	private void InstantiateController()
 	{
-		if (MusicControllar.Instance == null)
+		if (Instance == null)
 		{
-			MusicControllar.Instance = this;
+			Instance = this;
 			// Only the first instance survives loads; MainMenu finds it by the name "Music".
-			UnityEngine.Object.DontDestroyOnLoad(this);
+			DontDestroyOnLoad(this);
 		}
-		else if (this != MusicControllar.Instance)
+		else if (this != Instance)
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 	}
 }

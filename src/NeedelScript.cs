@@ -46,13 +46,13 @@ public class NeedelScript : MonoBehaviour
 
 	private void OnMouseDown()
 	{
-		if (!this.IsDone)
+		if (!IsDone)
 		{
-			this.NeedelPoint.SetActive(true);
-			this.WoundS.SetActive(true);
-			this.IsDone = false;
-			this.isDragging = false;
-			iTween.ScaleTo(base.gameObject, iTween.Hash(new object[]
+			NeedelPoint.SetActive(true);
+			WoundS.SetActive(true);
+			IsDone = false;
+			isDragging = false;
+			iTween.ScaleTo(gameObject, iTween.Hash(new object[]
 			{
 				"x",
 				1f,
@@ -63,18 +63,18 @@ public class NeedelScript : MonoBehaviour
 				"easetype",
 				iTween.EaseType.linear
 			}));
-			this.ScreenPoint = Camera.main.WorldToScreenPoint(base.gameObject.transform.position);
-			this.Offset = base.gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f));
-			base.gameObject.GetComponent<Animator>().enabled = false;
+			ScreenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
+			Offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f));
+			gameObject.GetComponent<Animator>().enabled = false;
 		}
 	}
 
 	private void OnMouseUp()
 	{
-		if (!this.IsDone)
+		if (!IsDone)
 		{
-			this.NeedelPoint.SetActive(false);
-			iTween.ScaleTo(base.gameObject, iTween.Hash(new object[]
+			NeedelPoint.SetActive(false);
+			iTween.ScaleTo(gameObject, iTween.Hash(new object[]
 			{
 				"x",
 				1f,
@@ -85,7 +85,7 @@ public class NeedelScript : MonoBehaviour
 				"easetype",
 				iTween.EaseType.linear
 			}));
-			iTween.RotateTo(base.gameObject, iTween.Hash(new object[]
+			iTween.RotateTo(gameObject, iTween.Hash(new object[]
 			{
 				"z",
 				50f,
@@ -94,62 +94,62 @@ public class NeedelScript : MonoBehaviour
 				"easetype",
 				iTween.EaseType.linear
 			}));
-			base.gameObject.transform.position = new Vector3(0f, -4.35f, 0f);
-			base.gameObject.GetComponent<Animator>().enabled = true;
+			gameObject.transform.position = new Vector3(0f, -4.35f, 0f);
+			gameObject.GetComponent<Animator>().enabled = true;
 		}
 	}
 
 	private void OnMouseDrag()
 	{
-		if (this.isDragging)
+		if (isDragging)
 		{
 			return;
 		}
-		Vector3 position = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f);
-		Vector3 position2 = Camera.main.ScreenToWorldPoint(position) + this.Offset;
-		base.transform.position = position2;
+		Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f);
+		Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + Offset;
+		transform.position = curPosition;
 		// The enabled check lets other code pause stitching by turning off NeedelPoint's collider.
-		if (base.gameObject.GetComponent<BoxCollider>().bounds.Intersects(this.NeedelPoint.GetComponent<BoxCollider>().bounds) && this.NeedelPoint.GetComponent<BoxCollider>().enabled)
+		if (gameObject.GetComponent<BoxCollider>().bounds.Intersects(NeedelPoint.GetComponent<BoxCollider>().bounds) && NeedelPoint.GetComponent<BoxCollider>().enabled)
 		{
-			base.gameObject.GetComponent<AudioSource>().enabled = true;
-			base.gameObject.transform.localRotation = Quaternion.Euler(0f, 0f, 90f);
-			this.IsDone = true;
-			this.isDragging = true;
+			gameObject.GetComponent<AudioSource>().enabled = true;
+			gameObject.transform.localRotation = Quaternion.Euler(0f, 0f, 90f);
+			IsDone = true;
+			isDragging = true;
 			// Per-stitch step down: chest 0.75, heart 0.68, otherwise 0.85; e.g. six chest
 			// stitches step by 4.5 in total.
-			if (this.isChest)
+			if (isChest)
 			{
-				this.NeedelPoint.transform.position = new Vector3(this.NeedelPoint.transform.position.x, this.NeedelPoint.transform.position.y - 0.75f, 0f);
+				NeedelPoint.transform.position = new Vector3(NeedelPoint.transform.position.x, NeedelPoint.transform.position.y - 0.75f, 0f);
 			}
-			else if (this.isheart)
+			else if (isheart)
 			{
-				this.NeedelPoint.transform.position = new Vector3(this.NeedelPoint.transform.position.x, this.NeedelPoint.transform.position.y - 0.68f, 0f);
+				NeedelPoint.transform.position = new Vector3(NeedelPoint.transform.position.x, NeedelPoint.transform.position.y - 0.68f, 0f);
 			}
 			else
 			{
-				this.NeedelPoint.transform.position = new Vector3(this.NeedelPoint.transform.position.x, this.NeedelPoint.transform.position.y - 0.85f, 0f);
+				NeedelPoint.transform.position = new Vector3(NeedelPoint.transform.position.x, NeedelPoint.transform.position.y - 0.85f, 0f);
 			}
-			this.NeedelPoint.SetActive(false);
+			NeedelPoint.SetActive(false);
 			// Starts 1.5 to the right of the new point and then moves 2.7 left, ending 1.2 to its
 			// left.
-			base.gameObject.transform.position = new Vector3(this.NeedelPoint.transform.position.x + 1.5f, this.NeedelPoint.transform.position.y + 0.6f, 0f);
-			iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
+			gameObject.transform.position = new Vector3(NeedelPoint.transform.position.x + 1.5f, NeedelPoint.transform.position.y + 0.6f, 0f);
+			iTween.MoveTo(gameObject, iTween.Hash(new object[]
 			{
 				"x",
-				base.gameObject.transform.position.x - 2.7f,
+				gameObject.transform.position.x - 2.7f,
 				"time",
 				0.5f,
 				"easetype",
 				iTween.EaseType.linear
 			}));
 			// The rotation starts 0.2 s into the 0.5 s pass, so the needle turns while it moves.
-			base.Invoke("RotateObject", 0.2f);
+			Invoke("RotateObject", 0.2f);
 		}
 	}
 
 	public void RotateObject()
 	{
-		iTween.RotateTo(base.gameObject, iTween.Hash(new object[]
+		iTween.RotateTo(gameObject, iTween.Hash(new object[]
 		{
 			"z",
 			160f,
@@ -162,30 +162,30 @@ public class NeedelScript : MonoBehaviour
 			"oncomplete",
 			"onComplete",
 			"oncompletetarget",
-			base.gameObject
+			gameObject
 		}));
 	}
 
 	public void onComplete()
 	{
-		this.Cut.SetActive(false);
-		base.gameObject.GetComponent<AudioSource>().enabled = false;
+		Cut.SetActive(false);
+		gameObject.GetComponent<AudioSource>().enabled = false;
 		// WoundS needs at least count+1 children, seven for six stitches, because the next child
 		// is shown before the limit is checked.
-		this.WoundS.transform.GetChild(this.stitchcount).gameObject.SetActive(false);
-		this.stitchcount++;
-		this.count++;
-		this.WoundS.transform.GetChild(this.stitchcount).gameObject.SetActive(true);
-		if (this.count == 6)
+		WoundS.transform.GetChild(stitchcount).gameObject.SetActive(false);
+		stitchcount++;
+		count++;
+		WoundS.transform.GetChild(stitchcount).gameObject.SetActive(true);
+		if (count == 6)
 		{
 			// Toggling off then on restarts the particle effect even if it is already active.
-			this.StarParticles.SetActive(false);
-			this.StarParticles.SetActive(true);
-			base.gameObject.SetActive(false);
-			if (!this.isheart)
+			StarParticles.SetActive(false);
+			StarParticles.SetActive(true);
+			gameObject.SetActive(false);
+			if (!isheart)
 			{
-				this.Bandage.SetActive(true);
-				iTween.MoveTo(this.Bandage, iTween.Hash(new object[]
+				Bandage.SetActive(true);
+				iTween.MoveTo(Bandage, iTween.Hash(new object[]
 				{
 					"y",
 					-4f,
@@ -199,13 +199,13 @@ public class NeedelScript : MonoBehaviour
 			{
 				// Only the heart case moves the point and hands off to the scene; the others show
 				// a bandage instead.
-				this.NeedelPoint.transform.position = new Vector3(0.12f, 2.45f, 0f);
-				this.RibsCuttingScene_Objects.callShowNextTool();
+				NeedelPoint.transform.position = new Vector3(0.12f, 2.45f, 0f);
+				RibsCuttingScene_Objects.callShowNextTool();
 			}
 		}
 		else
 		{
-			iTween.ScaleTo(base.gameObject, iTween.Hash(new object[]
+			iTween.ScaleTo(gameObject, iTween.Hash(new object[]
 			{
 				"x",
 				1f,
@@ -216,7 +216,7 @@ public class NeedelScript : MonoBehaviour
 				"easetype",
 				iTween.EaseType.linear
 			}));
-			iTween.RotateTo(base.gameObject, iTween.Hash(new object[]
+			iTween.RotateTo(gameObject, iTween.Hash(new object[]
 			{
 				"z",
 				50f,
@@ -225,9 +225,9 @@ public class NeedelScript : MonoBehaviour
 				"easetype",
 				iTween.EaseType.linear
 			}));
-			base.gameObject.transform.position = new Vector3(0f, -4.35f, 0f);
-			this.IsDone = false;
-			base.gameObject.GetComponent<Animator>().enabled = true;
+			gameObject.transform.position = new Vector3(0f, -4.35f, 0f);
+			IsDone = false;
+			gameObject.GetComponent<Animator>().enabled = true;
 		}
 	}
 }

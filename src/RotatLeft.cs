@@ -7,7 +7,7 @@ public class RotatLeft : MonoBehaviour
 {
 	private void Start()
 	{
-		iTween.RotateTo(base.gameObject, iTween.Hash(new object[]
+		iTween.RotateTo(gameObject, iTween.Hash(new object[]
 		{
 			"z",
 			180,
@@ -18,7 +18,7 @@ public class RotatLeft : MonoBehaviour
 			"looptype",
 			iTween.LoopType.none,
 			"oncompletetarget",
-			base.gameObject,
+			gameObject,
 			"oncomplete",
 			"Rotation"
 		}));
@@ -27,7 +27,7 @@ public class RotatLeft : MonoBehaviour
 	public void Rotation()
 	{
 		// Calling Start again through oncomplete starts the next cycle.
-		iTween.RotateTo(base.gameObject, iTween.Hash(new object[]
+		iTween.RotateTo(gameObject, iTween.Hash(new object[]
 		{
 			"z",
 			360,
@@ -38,7 +38,7 @@ public class RotatLeft : MonoBehaviour
 			"looptype",
 			iTween.LoopType.none,
 			"oncompletetarget",
-			base.gameObject,
+			gameObject,
 			"oncomplete",
 			"Start"
 		}));

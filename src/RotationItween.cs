@@ -5,7 +5,7 @@ public class RotationItween : MonoBehaviour
 	private void Start()
 	{
 		// Swings between the start angle and z 180 every second, without stopping.
-		iTween.RotateTo(base.gameObject, iTween.Hash(new object[]
+		iTween.RotateTo(gameObject, iTween.Hash(new object[]
 		{
 			"z",
 			180f,

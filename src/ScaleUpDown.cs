@@ -5,7 +5,7 @@ public class ScaleUpDown : MonoBehaviour
 	private void Start()
 	{
 		// Pulses the scale to 0.7 and back each second, forever.
-		iTween.ScaleTo(base.gameObject, iTween.Hash(new object[]
+		iTween.ScaleTo(gameObject, iTween.Hash(new object[]
 		{
 			"x",
 			0.7f,
