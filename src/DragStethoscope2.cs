@@ -43,15 +43,7 @@ public class DragStethoscope2 : MonoBehaviour
 			gameObject.GetComponent<MeshRenderer>().enabled = false;
 			StethoscopeAfterPick.SetActive(true);
 			gameObject.GetComponent<Animator>().enabled = false;
-			iTween.ScaleTo(gameObject, iTween.Hash(new object[]
-			{
-				"x",
-				1.2f,
-				"y",
-				1.2f,
-				"time",
-				0.3f
-			}));
+			iTween.ScaleTo(gameObject, iTween.Hash("x", 1.2f, "y", 1.2f, "time", 0.3f));
 			Pointer.SetActive(true);
 		}
 	}
@@ -60,25 +52,9 @@ public class DragStethoscope2 : MonoBehaviour
 	{
 		if (!isDrag)
 		{
-			iTween.MoveTo(gameObject, iTween.Hash(new object[]
-			{
-				"x",
-				0f,
-				"y",
-				-4.4f,
-				"time",
-				0.3f
-			}));
+			iTween.MoveTo(gameObject, iTween.Hash("x", 0f, "y", -4.4f, "time", 0.3f));
 			// Scales back to 1 on release while the tool returns to the tray at y -4.4.
-			iTween.ScaleTo(gameObject, iTween.Hash(new object[]
-			{
-				"x",
-				1f,
-				"y",
-				1f,
-				"time",
-				0.3f
-			}));
+			iTween.ScaleTo(gameObject, iTween.Hash("x", 1f, "y", 1f, "time", 0.3f));
 			gameObject.GetComponent<MeshRenderer>().enabled = true;
 			StethoscopeAfterPick.SetActive(false);
 			gameObject.GetComponent<Animator>().enabled = true;
@@ -94,19 +70,7 @@ public class DragStethoscope2 : MonoBehaviour
 		}
 		// After this tween finishes, RemoveEcgMachine runs, which in turn leads to onComplete, so
 		// Current has to reach x 7.13.
-		iTween.MoveTo(Current, iTween.Hash(new object[]
-		{
-			"x",
-			7.13f,
-			"time",
-			2f,
-			"easetype",
-			iTween.EaseType.linear,
-			"oncompleteTarget",
-			gameObject,
-			"oncomplete",
-			"RemoveEcgMachine"
-		}));
+		iTween.MoveTo(Current, iTween.Hash("x", 7.13f, "time", 2f, "easetype", iTween.EaseType.linear, "oncompleteTarget", gameObject, "oncomplete", "RemoveEcgMachine"));
 	}
 
 	/// <summary>
@@ -115,37 +79,9 @@ public class DragStethoscope2 : MonoBehaviour
 	/// </summary>
 	public void RemoveEcgMachine()
 	{
-		iTween.MoveTo(Machine, iTween.Hash(new object[]
-		{
-			"x",
-			-4.85f,
-			"time",
-			1f,
-			"easetype",
-			iTween.EaseType.linear,
-			"oncompleteTarget",
-			gameObject,
-			"oncomplete",
-			"onComplete"
-		}));
-		iTween.MoveTo(gameObject, iTween.Hash(new object[]
-		{
-			"x",
-			-8f,
-			"time",
-			1f,
-			"easetype",
-			iTween.EaseType.linear
-		}));
-		iTween.MoveTo(Stethoscope2, iTween.Hash(new object[]
-		{
-			"x",
-			-8f,
-			"time",
-			1f,
-			"easetype",
-			iTween.EaseType.linear
-		}));
+		iTween.MoveTo(Machine, iTween.Hash("x", -4.85f, "time", 1f, "easetype", iTween.EaseType.linear, "oncompleteTarget", gameObject, "oncomplete", "onComplete"));
+		iTween.MoveTo(gameObject, iTween.Hash("x", -8f, "time", 1f, "easetype", iTween.EaseType.linear));
+		iTween.MoveTo(Stethoscope2, iTween.Hash("x", -8f, "time", 1f, "easetype", iTween.EaseType.linear));
 	}
 
 	private void OnMouseDrag()
@@ -162,32 +98,12 @@ public class DragStethoscope2 : MonoBehaviour
 		if (gameObject.GetComponent<BoxCollider>().bounds.Intersects(Pointer.GetComponent<BoxCollider>().bounds))
 		{
 			Pointer.SetActive(false);
-			iTween.MoveTo(gameObject, iTween.Hash(new object[]
-			{
-				"x",
-				Pointer.transform.position.x - 0.4f,
-				"y",
-				Pointer.transform.position.y - 0.4f,
-				"time",
-				0.3f
-			}));
+			iTween.MoveTo(gameObject, iTween.Hash("x", Pointer.transform.position.x - 0.4f, "y", Pointer.transform.position.y - 0.4f, "time", 0.3f));
 			// The machine chain starts only when StethoscopeAfterPick2 is already active;
 			// otherwise the tool stays parked with no completion.
 			if (StethoscopeAfterPick2.activeSelf)
 			{
-				iTween.MoveTo(Machine, iTween.Hash(new object[]
-				{
-					"x",
-					-1.929748f,
-					"time",
-					1f,
-					"easetype",
-					iTween.EaseType.linear,
-					"oncompleteTarget",
-					gameObject,
-					"oncomplete",
-					"ShowCurrentAnim"
-				}));
+				iTween.MoveTo(Machine, iTween.Hash("x", -1.929748f, "time", 1f, "easetype", iTween.EaseType.linear, "oncompleteTarget", gameObject, "oncomplete", "ShowCurrentAnim"));
 			}
 			isDrag = true;
 		}
@@ -205,15 +121,7 @@ public class DragStethoscope2 : MonoBehaviour
 		}
 		gameObject.GetComponent<AudioSource>().enabled = false;
 		ToolParticle.SetActive(true);
-		iTween.MoveTo(Electrode, iTween.Hash(new object[]
-		{
-			"x",
-			0f,
-			"time",
-			0.3f,
-			"easetype",
-			iTween.EaseType.linear
-		}));
+		iTween.MoveTo(Electrode, iTween.Hash("x", 0f, "time", 0.3f, "easetype", iTween.EaseType.linear));
 		Destroy(gameObject.GetComponent<DragStethoscope2>());
 	}
 }

@@ -56,15 +56,7 @@ public class DragTongs : MonoBehaviour
 	{
 		if (!isDrag)
 		{
-			iTween.MoveTo(gameObject, iTween.Hash(new object[]
-			{
-				"x",
-				0f,
-				"y",
-				-4.0211f,
-				"time",
-				0.3f
-			}));
+			iTween.MoveTo(gameObject, iTween.Hash("x", 0f, "y", -4.0211f, "time", 0.3f));
 			gameObject.GetComponent<MeshRenderer>().enabled = true;
 			TongsAfterPick.SetActive(false);
 			gameObject.GetComponent<Animator>().enabled = true;
@@ -74,19 +66,7 @@ public class DragTongs : MonoBehaviour
 
 	public void GoBackToPosition()
 	{
-		iTween.MoveTo(gameObject, iTween.Hash(new object[]
-		{
-			"x",
-			-8f,
-			"time",
-			0.3f,
-			"easetype",
-			iTween.EaseType.linear,
-			"oncompletetarget",
-			gameObject,
-			"oncomplete",
-			"onComplete"
-		}));
+		iTween.MoveTo(gameObject, iTween.Hash("x", -8f, "time", 0.3f, "easetype", iTween.EaseType.linear, "oncompletetarget", gameObject, "oncomplete", "onComplete"));
 	}
 
 	private void OnMouseDrag()
@@ -111,45 +91,11 @@ public class DragTongs : MonoBehaviour
 			}
 			// The ping-pong wobble never ends on its own; it runs until this component is
 			// destroyed.
-			iTween.RotateTo(gameObject, iTween.Hash(new object[]
-			{
-				"z",
-				5,
-				"time",
-				0.5f,
-				"easetype",
-				iTween.EaseType.linear,
-				"looptype",
-				iTween.LoopType.pingPong
-			}));
-			iTween.MoveTo(gameObject, iTween.Hash(new object[]
-			{
-				"x",
-				0.9231087f,
-				"y",
-				-0.5121162f,
-				"time",
-				0.2f,
-				"easetype",
-				iTween.EaseType.linear
-			}));
+			iTween.RotateTo(gameObject, iTween.Hash("z", 5, "time", 0.5f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.pingPong));
+			iTween.MoveTo(gameObject, iTween.Hash("x", 0.9231087f, "y", -0.5121162f, "time", 0.2f, "easetype", iTween.EaseType.linear));
 			// The tray tween drives completion: after 2 seconds GoBackToPosition runs, then
 			// onComplete.
-			iTween.MoveTo(Tray, iTween.Hash(new object[]
-			{
-				"x",
-				0f,
-				"y",
-				-4.09f,
-				"time",
-				2f,
-				"easetype",
-				iTween.EaseType.linear,
-				"oncompletetarget",
-				gameObject,
-				"oncomplete",
-				"GoBackToPosition"
-			}));
+			iTween.MoveTo(Tray, iTween.Hash("x", 0f, "y", -4.09f, "time", 2f, "easetype", iTween.EaseType.linear, "oncompletetarget", gameObject, "oncomplete", "GoBackToPosition"));
 			Pointer.SetActive(false);
 			isDrag = true;
 		}
@@ -162,13 +108,7 @@ public class DragTongs : MonoBehaviour
 			SoundEffectHelper.Instance.ToolCompletionSound();
 		}
 		Toolparticle.SetActive(true);
-		iTween.MoveTo(FusionBone, iTween.Hash(new object[]
-		{
-			"y",
-			-4f,
-			"time",
-			0.3f
-		}));
+		iTween.MoveTo(FusionBone, iTween.Hash("y", -4f, "time", 0.3f));
 		// Removing this script stops further dragging once the step is done.
 		Destroy(gameObject.GetComponent<DragTongs>());
 	}

@@ -47,15 +47,7 @@ public class DragWrench : MonoBehaviour
 			screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
 			offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f));
 			gameObject.GetComponent<Animator>().enabled = false;
-			iTween.ScaleTo(gameObject, iTween.Hash(new object[]
-			{
-				"x",
-				1.2f,
-				"y",
-				1.2f,
-				"time",
-				0.3f
-			}));
+			iTween.ScaleTo(gameObject, iTween.Hash("x", 1.2f, "y", 1.2f, "time", 0.3f));
 			// ScrewAfterPlacing needs a child at index count; count goes 0..4 for five screws.
 			Pointer.transform.position = ScrewAfterPlacing.transform.GetChild(count).gameObject.transform.position;
 			Pointer.SetActive(true);
@@ -70,35 +62,11 @@ public class DragWrench : MonoBehaviour
 		// sends the wrench off to onComplete instead of back to the tray.
 		if (count < 4)
 		{
-			iTween.MoveTo(gameObject, iTween.Hash(new object[]
-			{
-				"x",
-				0f,
-				"y",
-				-4.0211f,
-				"time",
-				0.3f,
-				"oncompletetarget",
-				gameObject,
-				"oncomplete",
-				"OpenDrag"
-			}));
+			iTween.MoveTo(gameObject, iTween.Hash("x", 0f, "y", -4.0211f, "time", 0.3f, "oncompletetarget", gameObject, "oncomplete", "OpenDrag"));
 		}
 		else
 		{
-			iTween.MoveTo(gameObject, iTween.Hash(new object[]
-			{
-				"x",
-				-8f,
-				"time",
-				0.3f,
-				"easetype",
-				iTween.EaseType.linear,
-				"oncompletetarget",
-				gameObject,
-				"oncomplete",
-				"onComplete"
-			}));
+			iTween.MoveTo(gameObject, iTween.Hash("x", -8f, "time", 0.3f, "easetype", iTween.EaseType.linear, "oncompletetarget", gameObject, "oncomplete", "onComplete"));
 		}
 		gameObject.GetComponent<Animator>().enabled = true;
 	}
@@ -117,24 +85,8 @@ public class DragWrench : MonoBehaviour
 	{
 		if (!iscollide)
 		{
-			iTween.MoveTo(gameObject, iTween.Hash(new object[]
-			{
-				"x",
-				0f,
-				"y",
-				-4.0211f,
-				"time",
-				0.3f
-			}));
-			iTween.ScaleTo(gameObject, iTween.Hash(new object[]
-			{
-				"x",
-				1f,
-				"y",
-				1f,
-				"time",
-				0.3f
-			}));
+			iTween.MoveTo(gameObject, iTween.Hash("x", 0f, "y", -4.0211f, "time", 0.3f));
+			iTween.ScaleTo(gameObject, iTween.Hash("x", 1f, "y", 1f, "time", 0.3f));
 			gameObject.GetComponent<MeshRenderer>().enabled = true;
 			gameObject.GetComponent<Animator>().enabled = true;
 			Pointer.SetActive(false);

@@ -7,19 +7,7 @@ public class LoadingScreen : MonoBehaviour
 {
 	private void Start()
 	{
-		iTween.ScaleTo(gameObject.transform.GetChild(0).gameObject, iTween.Hash(new object[]
-		{
-			"x",
-			1,
-			"time",
-			3f,
-			"easetype",
-			iTween.EaseType.linear,
-			"oncompletetarget",
-			gameObject,
-			"oncomplete",
-			"SetLoadingFalse"
-		}));
+		iTween.ScaleTo(gameObject.transform.GetChild(0).gameObject, iTween.Hash("x", 1, "time", 3f, "easetype", iTween.EaseType.linear, "oncompletetarget", gameObject, "oncomplete", "SetLoadingFalse"));
 	}
 
 	public void SetLoadingFalse()

@@ -47,41 +47,11 @@ public class MainMenu : MonoBehaviour
 			SoundOnButton.gameObject.SetActive(true);
 			SoundOffButton.gameObject.SetActive(false);
 		}
-		iTween.MoveTo(Logo, iTween.Hash(new object[]
-		{
-			"y",
-			2.86f,
-			"time",
-			0.5f,
-			"easetype",
-			iTween.EaseType.easeOutBounce
-		}));
+		iTween.MoveTo(Logo, iTween.Hash("y", 2.86f, "time", 0.5f, "easetype", iTween.EaseType.easeOutBounce));
 		// Its completion calls MoveLogo, which slides in the second button, so the buttons come in
 		// one after another.
-		iTween.MoveTo(XrayMachine, iTween.Hash(new object[]
-		{
-			"x",
-			-2.070166f,
-			"y",
-			0.009833801f,
-			"time",
-			0.7f,
-			"easetype",
-			iTween.EaseType.linear,
-			"oncompletetarget",
-			gameObject,
-			"oncomplete",
-			"MoveLogo"
-		}));
-		iTween.MoveTo(Buttons.transform.GetChild(0).gameObject, iTween.Hash(new object[]
-		{
-			"x",
-			2.143902f,
-			"time",
-			1f,
-			"easetype",
-			iTween.EaseType.linear
-		}));
+		iTween.MoveTo(XrayMachine, iTween.Hash("x", -2.070166f, "y", 0.009833801f, "time", 0.7f, "easetype", iTween.EaseType.linear, "oncompletetarget", gameObject, "oncomplete", "MoveLogo"));
+		iTween.MoveTo(Buttons.transform.GetChild(0).gameObject, iTween.Hash("x", 2.143902f, "time", 1f, "easetype", iTween.EaseType.linear));
 	}
 
 	public void OnSoundOffClick()
@@ -106,15 +76,7 @@ public class MainMenu : MonoBehaviour
 
 	public void MoveLogo()
 	{
-		iTween.MoveTo(Buttons.transform.GetChild(1).gameObject, iTween.Hash(new object[]
-		{
-			"y",
-			-1.75f,
-			"time",
-			1f,
-			"easetype",
-			iTween.EaseType.linear
-		}));
+		iTween.MoveTo(Buttons.transform.GetChild(1).gameObject, iTween.Hash("y", -1.75f, "time", 1f, "easetype", iTween.EaseType.linear));
 	}
 
 	public void OnPlayButtonClick()

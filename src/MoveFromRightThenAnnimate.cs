@@ -11,38 +11,12 @@ public class MoveFromRightThenAnnimate : MonoBehaviour
 	{
 		StartPosition = gameObject.transform.position;
 		gameObject.transform.position = new Vector3(15f, StartPosition.y, 0f);
-		iTween.MoveTo(gameObject, iTween.Hash(new object[]
-		{
-			"x",
-			StartPosition.x,
-			"y",
-			StartPosition.y,
-			"time",
-			0.7f,
-			"easetype",
-			iTween.EaseType.linear,
-			"oncompletetarget",
-			gameObject,
-			"oncomplete",
-			"ScalingObject"
-		}));
+		iTween.MoveTo(gameObject, iTween.Hash("x", StartPosition.x, "y", StartPosition.y, "time", 0.7f, "easetype", iTween.EaseType.linear, "oncompletetarget", gameObject, "oncomplete", "ScalingObject"));
 	}
 
 	public void ScalingObject()
 	{
-		iTween.ScaleTo(gameObject, iTween.Hash(new object[]
-		{
-			"x",
-			0.9f,
-			"y",
-			0.9f,
-			"time",
-			0.4f,
-			"easetype",
-			iTween.EaseType.linear,
-			"looptype",
-			iTween.LoopType.pingPong
-		}));
+		iTween.ScaleTo(gameObject, iTween.Hash("x", 0.9f, "y", 0.9f, "time", 0.4f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.pingPong));
 	}
 
 	private void Update()

@@ -52,17 +52,7 @@ public class NeedelScript : MonoBehaviour
 			WoundS.SetActive(true);
 			IsDone = false;
 			isDragging = false;
-			iTween.ScaleTo(gameObject, iTween.Hash(new object[]
-			{
-				"x",
-				1f,
-				"y",
-				1f,
-				"time",
-				0.2f,
-				"easetype",
-				iTween.EaseType.linear
-			}));
+			iTween.ScaleTo(gameObject, iTween.Hash("x", 1f, "y", 1f, "time", 0.2f, "easetype", iTween.EaseType.linear));
 			ScreenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
 			Offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f));
 			gameObject.GetComponent<Animator>().enabled = false;
@@ -74,26 +64,8 @@ public class NeedelScript : MonoBehaviour
 		if (!IsDone)
 		{
 			NeedelPoint.SetActive(false);
-			iTween.ScaleTo(gameObject, iTween.Hash(new object[]
-			{
-				"x",
-				1f,
-				"y",
-				1f,
-				"time",
-				0.2f,
-				"easetype",
-				iTween.EaseType.linear
-			}));
-			iTween.RotateTo(gameObject, iTween.Hash(new object[]
-			{
-				"z",
-				50f,
-				"time",
-				0.2f,
-				"easetype",
-				iTween.EaseType.linear
-			}));
+			iTween.ScaleTo(gameObject, iTween.Hash("x", 1f, "y", 1f, "time", 0.2f, "easetype", iTween.EaseType.linear));
+			iTween.RotateTo(gameObject, iTween.Hash("z", 50f, "time", 0.2f, "easetype", iTween.EaseType.linear));
 			gameObject.transform.position = new Vector3(0f, -4.35f, 0f);
 			gameObject.GetComponent<Animator>().enabled = true;
 		}
@@ -133,15 +105,7 @@ public class NeedelScript : MonoBehaviour
 			// Starts 1.5 to the right of the new point and then moves 2.7 left, ending 1.2 to its
 			// left.
 			gameObject.transform.position = new Vector3(NeedelPoint.transform.position.x + 1.5f, NeedelPoint.transform.position.y + 0.6f, 0f);
-			iTween.MoveTo(gameObject, iTween.Hash(new object[]
-			{
-				"x",
-				gameObject.transform.position.x - 2.7f,
-				"time",
-				0.5f,
-				"easetype",
-				iTween.EaseType.linear
-			}));
+			iTween.MoveTo(gameObject, iTween.Hash("x", gameObject.transform.position.x - 2.7f, "time", 0.5f, "easetype", iTween.EaseType.linear));
 			// The rotation starts 0.2 s into the 0.5 s pass, so the needle turns while it moves.
 			Invoke("RotateObject", 0.2f);
 		}
@@ -149,21 +113,7 @@ public class NeedelScript : MonoBehaviour
 
 	public void RotateObject()
 	{
-		iTween.RotateTo(gameObject, iTween.Hash(new object[]
-		{
-			"z",
-			160f,
-			"time",
-			0.32f,
-			"easetype",
-			iTween.EaseType.linear,
-			"islocal",
-			true,
-			"oncomplete",
-			"onComplete",
-			"oncompletetarget",
-			gameObject
-		}));
+		iTween.RotateTo(gameObject, iTween.Hash("z", 160f, "time", 0.32f, "easetype", iTween.EaseType.linear, "islocal", true, "oncomplete", "onComplete", "oncompletetarget", gameObject));
 	}
 
 	public void onComplete()
@@ -185,15 +135,7 @@ public class NeedelScript : MonoBehaviour
 			if (!isheart)
 			{
 				Bandage.SetActive(true);
-				iTween.MoveTo(Bandage, iTween.Hash(new object[]
-				{
-					"y",
-					-4f,
-					"time",
-					0.7f,
-					"easetype",
-					iTween.EaseType.linear
-				}));
+				iTween.MoveTo(Bandage, iTween.Hash("y", -4f, "time", 0.7f, "easetype", iTween.EaseType.linear));
 			}
 			else
 			{
@@ -205,26 +147,8 @@ public class NeedelScript : MonoBehaviour
 		}
 		else
 		{
-			iTween.ScaleTo(gameObject, iTween.Hash(new object[]
-			{
-				"x",
-				1f,
-				"y",
-				1f,
-				"time",
-				0.2f,
-				"easetype",
-				iTween.EaseType.linear
-			}));
-			iTween.RotateTo(gameObject, iTween.Hash(new object[]
-			{
-				"z",
-				50f,
-				"time",
-				0.2f,
-				"easetype",
-				iTween.EaseType.linear
-			}));
+			iTween.ScaleTo(gameObject, iTween.Hash("x", 1f, "y", 1f, "time", 0.2f, "easetype", iTween.EaseType.linear));
+			iTween.RotateTo(gameObject, iTween.Hash("z", 50f, "time", 0.2f, "easetype", iTween.EaseType.linear));
 			gameObject.transform.position = new Vector3(0f, -4.35f, 0f);
 			IsDone = false;
 			gameObject.GetComponent<Animator>().enabled = true;

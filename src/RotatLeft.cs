@@ -7,41 +7,13 @@ public class RotatLeft : MonoBehaviour
 {
 	private void Start()
 	{
-		iTween.RotateTo(gameObject, iTween.Hash(new object[]
-		{
-			"z",
-			180,
-			"time",
-			2f,
-			"easetype",
-			iTween.EaseType.linear,
-			"looptype",
-			iTween.LoopType.none,
-			"oncompletetarget",
-			gameObject,
-			"oncomplete",
-			"Rotation"
-		}));
+		iTween.RotateTo(gameObject, iTween.Hash("z", 180, "time", 2f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.none, "oncompletetarget", gameObject, "oncomplete", "Rotation"));
 	}
 
 	public void Rotation()
 	{
 		// Calling Start again through oncomplete starts the next cycle.
-		iTween.RotateTo(gameObject, iTween.Hash(new object[]
-		{
-			"z",
-			360,
-			"time",
-			2f,
-			"easetype",
-			iTween.EaseType.linear,
-			"looptype",
-			iTween.LoopType.none,
-			"oncompletetarget",
-			gameObject,
-			"oncomplete",
-			"Start"
-		}));
+		iTween.RotateTo(gameObject, iTween.Hash("z", 360, "time", 2f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.none, "oncompletetarget", gameObject, "oncomplete", "Start"));
 	}
 
 	private void Update()
