@@ -30,10 +30,10 @@ public class BackBoneSurgery : MonoBehaviour
 	public void onnextbuttonclick ()
 	{
 		// GameLevel only ever rises; replaying an earlier scene never lowers saved progress.
-		int i = PlayerPrefs.GetInt ("GameLevel");	
+		int gameLevel = PlayerPrefs.GetInt ("GameLevel");	
 		
 		GameManager.Instance.LevelId = 4;
-		if (i < 5) {
+		if (gameLevel < 5) {
 			PlayerPrefs.SetInt ("GameLevel", 5);
 		}
 		Application.LoadLevel("SmilyFace");			

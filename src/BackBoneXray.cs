@@ -22,10 +22,10 @@ public class BackBoneXray : MonoBehaviour
 	public void onnextbuttonclick ()
 	{
 		// Raises saved progress to at least 3 and never lowers it.
-		int i = PlayerPrefs.GetInt ("GameLevel");		
+		int gameLevel = PlayerPrefs.GetInt ("GameLevel");		
 		
 		GameManager.Instance.LevelId = 2;
-		if (i < 3) {
+		if (gameLevel < 3) {
 			PlayerPrefs.SetInt ("GameLevel", 3);
 		}
 		Application.LoadLevel ("LevelSelection");

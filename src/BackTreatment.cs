@@ -27,10 +27,10 @@ public class BackTreatment : MonoBehaviour
 	public void onnextbuttonclick ()
 	{
 		// Raises saved progress to at least 4 and never lowers it.
-		int i = PlayerPrefs.GetInt ("GameLevel");	
+		int gameLevel = PlayerPrefs.GetInt ("GameLevel");	
 		
 		GameManager.Instance.LevelId = 3;
-		if (i < 4) {
+		if (gameLevel < 4) {
 			PlayerPrefs.SetInt ("GameLevel", 4);
 		}
 		Application.LoadLevel ("LevelSelection");		

@@ -124,8 +124,8 @@ public class BonePickerDMC : MonoBehaviour
 		
 		iTween.Pause (gameObject, "ScaleTo");
 
-		Vector3 var= new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0.0f);
-		Vector3 newPosition = Camera.main.ScreenToWorldPoint (var) + offset;
+		Vector3 curScreenPoint= new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0.0f);
+		Vector3 newPosition = Camera.main.ScreenToWorldPoint (curScreenPoint) + offset;
 						transform.position = newPosition;
 		
 		

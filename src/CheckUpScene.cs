@@ -134,9 +134,9 @@ public class CheckUpScene : MonoBehaviour {
 	{
 		GameManager.Instance.ToolCounter = 0;
 		// Raises the saved GameLevel to at least 10 and never lowers a higher value.
-		int a = PlayerPrefs.GetInt("GameLevel");
+		int gameLevel = PlayerPrefs.GetInt("GameLevel");
 		GameManager.Instance.LevelId = 9;
-		if(a < 10)
+		if(gameLevel < 10)
 		{
 		PlayerPrefs.SetInt("GameLevel", 10);
 		}

@@ -18,10 +18,10 @@ public class ChestBoneScene : MonoBehaviour
 	public void onnextbuttonclick ()
 	{
 		// Raises saved progress to at least 8 and never lowers it.
-		int i = PlayerPrefs.GetInt ("GameLevel");	
+		int gameLevel = PlayerPrefs.GetInt ("GameLevel");	
 
 		GameManager.Instance.LevelId = 7;
-		if (i < 8) {
+		if (gameLevel < 8) {
 			PlayerPrefs.SetInt ("GameLevel", 8);
 		}		
 		Application.LoadLevel ("LevelSelection");	

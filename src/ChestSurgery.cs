@@ -20,10 +20,10 @@ public class ChestSurgery : MonoBehaviour
 	public void onnextbuttonclick ()
 	{
 		// Raises saved progress to at least 7 and never lowers it.
-		int i = PlayerPrefs.GetInt ("GameLevel");	
+		int gameLevel = PlayerPrefs.GetInt ("GameLevel");	
 
 		GameManager.Instance.LevelId = 6;
-		if (i < 7) {
+		if (gameLevel < 7) {
 			PlayerPrefs.SetInt ("GameLevel", 7);
 		}		
 		Application.LoadLevel("LevelSelection");	

@@ -71,9 +71,9 @@ public class ChestTreatment : MonoBehaviour
 		
 		// GameLevel only ever rises here: a saved value of 6 or more is left alone, so replaying
 		// this scene never locks later levels.
-		int stage = PlayerPrefs.GetInt ("GameLevel");
+		int gameLevel = PlayerPrefs.GetInt ("GameLevel");
 		GameManager.Instance.LevelId = 5;
-		if (stage < 6)
+		if (gameLevel < 6)
 		{
 			PlayerPrefs.SetInt ("GameLevel", 6);
 		}

@@ -101,9 +101,9 @@ public class DragAndColide : MonoBehaviour {
 			return;
 		}
 		iTween.Pause(gameObject, "ScaleTo");
-		Vector3 gos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f);
-		Vector3 next = Camera.main.ScreenToWorldPoint(gos) + offset;
-		transform.position = next;
+		Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f);
+		Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
+		transform.position = curPosition;
 		// Without collidingObject, the tool's own box is tested. With it, that object's box is
 		// tested and delayTime applies. collisionObject must be assigned, active and have an
 		// enabled BoxCollider.

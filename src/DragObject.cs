@@ -13,13 +13,13 @@ public class DragObject : MonoBehaviour {
 	}
 
 	private void OnMouseDrag() {
-		Vector3 gos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f);
+		Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f);
 		
-		Vector3 next = Camera.main.ScreenToWorldPoint(gos) + offset;
+		Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
 		// Positions outside the -5..5 by -3..3 box are dropped, not clamped, so the object stays
 		// at its last inside spot.
-		if (next.x < 5 && next.x > -5 && next.y < 3 && next.y > -3) {
-			transform.position = next;
+		if (curPosition.x < 5 && curPosition.x > -5 && curPosition.y < 3 && curPosition.y > -3) {
+			transform.position = curPosition;
 		}
 	}
 }

@@ -19,9 +19,9 @@ public class NurseMakeOver : MonoBehaviour
 	/// </summary>
 	public void onnextbuttonclick()
 	{
-        int gamelevel = PlayerPrefs.GetInt("GameLevel");
+        int gameLevel = PlayerPrefs.GetInt("GameLevel");
 		GameManager.Instance.LevelId = 1;
-		if (gamelevel < 2)
+		if (gameLevel < 2)
 		{
 			PlayerPrefs.SetInt("GameLevel", 2);
 		}

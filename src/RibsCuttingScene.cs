@@ -56,10 +56,10 @@ public class RibsCuttingScene : MonoBehaviour {
 	public void NextScene(){
 		
 		GameManager.Instance.ToolCounter=0;
-		int abcc= PlayerPrefs.GetInt ("GameLevel");
+		int gameLevel= PlayerPrefs.GetInt ("GameLevel");
 		
 		GameManager.Instance.LevelId= 11;
-		if(abcc<12){
+		if(gameLevel<12){
 			PlayerPrefs.SetInt("GameLevel",12);
 		}
 		Application.LoadLevel("LevelSelection");

@@ -118,11 +118,11 @@ public class SkinCuttingScene : MonoBehaviour {
 	public void NextScene(){
 	
 		GameManager.Instance.ToolCounter=0;
-		int abcc= PlayerPrefs.GetInt ("GameLevel");
+		int gameLevel= PlayerPrefs.GetInt ("GameLevel");
 
 		// Sets level 11 as reached but never lowers a level already saved as higher.
 		GameManager.Instance.LevelId= 10;
-		if(abcc<11){
+		if(gameLevel<11){
 			PlayerPrefs.SetInt("GameLevel",11);
 		}
 		Application.LoadLevel("LevelSelection");

@@ -12,10 +12,10 @@ public class StitchingScene : MonoBehaviour
 	public void onnextbuttonclick ()
 	{
 		// Raises saved progress to at least 9 and never lowers it.
-		int i = PlayerPrefs.GetInt ("GameLevel");	
+		int gameLevel = PlayerPrefs.GetInt ("GameLevel");	
 
 		GameManager.Instance.LevelId = 8;
-		if (i < 9) {
+		if (gameLevel < 9) {
 			PlayerPrefs.SetInt ("GameLevel", 9);
 		}		
 		Application.LoadLevel ("LevelSelection");	
