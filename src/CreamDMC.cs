@@ -123,7 +123,7 @@ public class CreamDMC : MonoBehaviour {
 					// Five is the number of bumps this step expects; further hits would start
 					// another exit coroutine.
 					if (BumpsCount >= 5) {
-						StartCoroutine (MoveLazerOut ());
+						StartCoroutine (MoveCreamOut ());
 					}
 				}
 			}
@@ -140,7 +140,7 @@ public class CreamDMC : MonoBehaviour {
 		Bumps [woundNumber].GetComponent<ScaleUpDown> ().enabled = true;
 	}
 
-	IEnumerator MoveLazerOut(){
+	IEnumerator MoveCreamOut(){
 		yield return new WaitForSeconds(3f);
 		// Locks the tool so no press or drag interferes while moveTo carries it off screen.
 		isDragging = true;

@@ -168,7 +168,7 @@ public class StainsCreamDMC : MonoBehaviour  {
               // together and must have matching order and length.
               if(BumpsCount >=4)
               {
-               StartCoroutine(MoveLazerOut());
+               StartCoroutine(MoveCreamOut());
               }
              }
              }
@@ -197,7 +197,7 @@ public class StainsCreamDMC : MonoBehaviour  {
 		
 				Stains[woundNumber].GetComponent<ScaleUpDown>().enabled = true;
 			}
-			IEnumerator MoveLazerOut()
+			IEnumerator MoveCreamOut()
 {
   // The 3 s wait outlasts the 2.2 s CallTargetFunction from the last stain, so that call's reset
   // does not undo the exit; isDragging is then set to keep further input off.
