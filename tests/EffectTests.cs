@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 49 and 50: the small effects.</summary>
+/// <summary>The small effects.</summary>
 public class EffectTests : World
 {
 	static Vector3 At(Component c) => c.transform.position;

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1 to 8: consent, menus, level map, stage selection, loading, music and sounds.</summary>
+/// <summary>Consent, menus, level map, stage selection, loading, music and sounds.</summary>
 public class MenuTests : World
 {
 	[Fact]

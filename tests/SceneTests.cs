@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 9 to 28: the operation scenes, loaded through the example's scene building.</summary>
+/// <summary>The operation scenes, loaded through the example's scene building.</summary>
 public class SceneTests : World
 {
 	static string Loaded => Scenes.BuildList[Application.loadedLevel];

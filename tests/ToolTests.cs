@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 29 to 48: the drag tools, wired to their objects as a scene file would.</summary>
+/// <summary>The drag tools, wired to their objects as a scene file would.</summary>
 public class ToolTests : World
 {
 	[Fact]
