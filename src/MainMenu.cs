@@ -43,7 +43,7 @@ public class MainMenu : MonoBehaviour
 		}
 		else
 		{
-			GameObject.Find("Music").GetComponent<AudioSource>().mute = false;
+			Music.GetComponent<AudioSource>().mute = false;
 			SoundOnButton.gameObject.SetActive(true);
 			SoundOffButton.gameObject.SetActive(false);
 		}
